@@ -1,0 +1,27 @@
+using UnityEngine;
+using System.Collections;
+using PathologicalGames;
+
+public class ReallySimpleParticleSpawner : MonoBehaviour
+{
+	public string poolName;
+	public ParticleSystem prefab;
+	public float spawnInterval = 1f;
+
+	void Start()
+	{
+		StartCoroutine(ParticleSpawner());
+	}
+
+	IEnumerator ParticleSpawner()
+	{
+		while (true)
+		{
+			// The pool is looked up by name on every spawn, so poolName must match a pool
+			// registered with PoolManager.
+			PoolManager.Pools[poolName].Spawn(prefab, this.transform.position, this.transform.rotation);
+
+			yield return new WaitForSeconds(spawnInterval);
+		}
+	}
+}
