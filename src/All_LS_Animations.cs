@@ -52,19 +52,19 @@ public class All_LS_Animations : MonoBehaviour
 
     void OnScale()
     {
-        iTween.ScaleBy(gameObject, iTween.Hash("x", ScaleX, "y", ScaleY, "z", ScaleZ, "time", Time, "dealy", Delay, "easeType", iTween.EaseType.easeInOutSine, "islocal", true, "loopType", iTween.LoopType.pingPong));
+        iTween.ScaleBy(gameObject, iTween.Hash("x", ScaleX, "y", ScaleY, "z", ScaleZ, "time", Time, "delay", Delay, "easeType", iTween.EaseType.easeInOutSine, "islocal", true, "loopType", iTween.LoopType.pingPong));
     }
     public void OnRotate()
     {
         // Starting at the negated target makes the ping-pong swing evenly around zero, e.g.
         // RotateZ 15 rocks between -15 and 15.
         gameObject.transform.eulerAngles = new Vector3 (-RotateX,-RotateY, -RotateZ);
-        iTween.RotateTo(gameObject, iTween.Hash("x", RotateX, "y", RotateY, "z", RotateZ, "time", Time, "dealy", Delay, "easeType", iTween.EaseType.easeInOutSine, "islocal", true, "loopType", iTween.LoopType.pingPong));
+        iTween.RotateTo(gameObject, iTween.Hash("x", RotateX, "y", RotateY, "z", RotateZ, "time", Time, "delay", Delay, "easeType", iTween.EaseType.easeInOutSine, "islocal", true, "loopType", iTween.LoopType.pingPong));
     }
     void OnPunch()
     {
         // Only the Y punch value is passed, so PunchX and PunchZ have no effect here.
-        iTween.PunchScale (gameObject,iTween.Hash("y", PunchY, "time", Time, "dealy", Delay,"islocal", true, "loopType", iTween.LoopType.loop));
+        iTween.PunchScale (gameObject,iTween.Hash("y", PunchY, "time", Time, "delay", Delay,"islocal", true, "loopType", iTween.LoopType.loop));
     }
 
 

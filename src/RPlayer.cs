@@ -150,7 +150,7 @@ public class RPlayer : MonoBehaviour
         }
     }
 
-    public void PlaySource6Clip(int clipindex, ulong delayy)
+    public void PlaySource6Clip(int clipindex, ulong delayy = 0)
     {
         if (clipindex <= this.source6clips.Length)
         {

@@ -53,7 +53,7 @@ public class RopeJarAnimScript : MonoBehaviour {
 	}
 	void OnScale(){
 		// pingPong makes iTween loop the scale itself, so no completion chain is needed.
-		iTween.ScaleBy(this.gameObject, iTween.Hash("x",ScaleX,"y",ScaleY,"z",ScaleZ,"time",scaleTime,"dealy",DelayScale,"easeType",iTween.EaseType.easeInOutSine,"islocal",true,"loopType",iTween.LoopType.pingPong));
+		iTween.ScaleBy(this.gameObject, iTween.Hash("x",ScaleX,"y",ScaleY,"z",ScaleZ,"time",scaleTime,"delay",DelayScale,"easeType",iTween.EaseType.easeInOutSine,"islocal",true,"loopType",iTween.LoopType.pingPong));
 		
 	}
 }

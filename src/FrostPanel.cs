@@ -1,0 +1,4 @@
+/// <summary>A frost kind of panel.</summary>
+public class FrostPanel : PanelDefinition
+{
+}

@@ -1,0 +1,4 @@
+/// <summary>A locked kind of panel.</summary>
+public class LockedPanel : PanelDefinition
+{
+}

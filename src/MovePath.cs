@@ -1,0 +1,8 @@
+/// <summary>
+/// Path kinds of PerabolicPath.FollowTarget.
+/// </summary>
+public enum MovePath
+{
+	Linear,
+	Perabolic
+}

@@ -1,0 +1,4 @@
+/// <summary>A rock kind of panel.</summary>
+public class RockPanel : PanelDefinition
+{
+}

@@ -1,0 +1,4 @@
+/// <summary>A shaded kind of panel.</summary>
+public class ShadedPanel : PanelDefinition
+{
+}

@@ -1,0 +1,87 @@
+// Stand-in for the Unity engine's Component and Behaviour (UnityEngine), and small built-in components: colliders, Rigidbody, Camera, ParticleSystem.
+using System;
+
+namespace UnityEngine
+{
+	public class Component : Object
+	{
+		public GameObject gameObject { get; internal set; }
+		public Transform transform { get { return gameObject.transform; } }
+		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
+
+		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
+		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
+		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
+		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
+		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
+		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
+		public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
+
+		internal virtual void ResetForClone(GameObject go)
+		{
+			gameObject = go;
+			destroyed = false;
+		}
+
+		// Runs the life cycle that the object's activation state calls for (MonoBehaviour).
+		internal virtual void Refresh() { }
+	}
+
+	public class Behaviour : Component
+	{
+		bool m_enabled = true;
+		public bool enabled
+		{
+			get { return m_enabled; }
+			set
+			{
+				if (m_enabled == value) return;
+				m_enabled = value;
+				if (!destroyed && gameObject != null) Refresh();
+			}
+		}
+	}
+
+	public class Collider : Component
+	{
+		public bool enabled { get; set; } = true;
+	}
+
+	public class BoxCollider : Collider { }
+
+	public class Rigidbody : Component
+	{
+		public bool isKinematic { get; set; }
+	}
+
+	public class Camera : Behaviour
+	{
+		public Ray ScreenPointToRay(Vector3 position) { return new Ray(position, Vector3.forward); }
+	}
+
+	public class ParticleSystem : Component
+	{
+		public bool IsAlive(bool withChildren) { return false; }
+	}
+
+	public struct Ray
+	{
+		internal Vector3 origin, direction;
+		internal Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
+	}
+
+	public struct RaycastHit
+	{
+		public Collider collider { get { return null; } }
+	}
+
+	public static class Physics
+	{
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
+		{
+			hitInfo = default(RaycastHit);
+			return false;
+		}
+	}
+}
