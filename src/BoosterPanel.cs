@@ -44,6 +44,8 @@ public class BoosterPanel : PageAnimationBase
 			Invoke("Shownotification",0.5f);
 			Invoke("PurchaseDonePage",2.5f);
 			Debug.Log("Notification");
+		} else if (!isOpenedBuyCoins) {
+			Invoke("showpopup",0.5f);
 		}
 	}
 

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows the help message NewUserHelp picked (callnewmessage, invoked by name) and hides it when
-/// its OK button is clicked.
+/// Shows the help message NewUserHelp picked (callnewmessage, invoked by name).
 /// </summary>
 public class ButtonsHandler : MonoBehaviour
 {
@@ -19,16 +18,6 @@ public class ButtonsHandler : MonoBehaviour
 		int n = NewUserHelp.CurrenthelpNumber;
 		help.messagebox.SetActive (true);
 		help.okbtn.SetActive (true);
-		SpriteRenderer sr = help.messagebox.GetComponent<SpriteRenderer> ();
-		if (sr && n < help.messageTexture.Length)
-			sr.sprite = help.messageTexture [n];
-		TargetBoard.IsHelpShowing = true;
-	}
-
-	void OnMouseUp ()
-	{
-		NewUserHelp.mee.messagebox.SetActive (false);
-		NewUserHelp.mee.okbtn.SetActive (false);
-		TargetBoard.IsHelpShowing = false;
+		help.messagebox.GetComponent<SpriteRenderer> ().sprite = help.messageTexture [n];
 	}
 }

@@ -117,13 +117,13 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	public void draggedFromHere(int[] from, int[] to)
 	{
+		bool free = ExtraPack.Switchfreely;
+		ExtraPack.Switchfreely = false;
 		if (Board.IsShuffling || gamePaused || !wc.CanMakeMove())
 			return;
 		Board a = iBoard(from), b = iBoard(to);
 		if (!canSwap(a) || !canSwap(b) || !a.allNeighbourBoards.Contains(b))
 			return;
-		bool free = ExtraPack.Switchfreely;
-		ExtraPack.Switchfreely = false;
 		bool charMove = stabilising;
 		swap(a, b);
 		if (!free && !matchAt(a) && !matchAt(b))
@@ -141,6 +141,8 @@ public class GameManager : MonoBehaviour
 				StoreManager.saveBoosterArray(ExtraPack.powerPacks);
 				if (ExtraPack.mee)
 					ExtraPack.mee.updatePowerpackText();
+				if (BoosterStrip.obj)
+					Extrapack_btns.clearSelections();
 			}
 		}
 		settling = true;
@@ -213,7 +215,9 @@ public class GameManager : MonoBehaviour
 		if (gp == null || (!force && !gp.pd.isDestructible))
 			return;
 		b.piece = null;
-		Destroy(gp.thisPiece);
+		// A forced removal (booster, power) is hidden and goes later: the tapped tile's PieceTracker still Invokes.
+		gp.thisPiece.SetActive(!force);
+		Destroy(gp.thisPiece, force ? 3f : 0f);
 		wc.pieceCleared(gp, score);
 		b.panelHit();
 		gp.pd.onPieceDestroyed(gp);

@@ -40,6 +40,19 @@ public class InAppPurchaseManager : MonoBehaviour
 		
 		Invoke("initQueryInventory",5);
 	}
+
+	void OnDestroy()
+	{
+		GameConfigs2015.PushNotifEvt_ForInappStart -= startInappBuy;
+		GoogleIABManager.billingSupportedEvent -= billingSupportedEvent;
+		GoogleIABManager.billingNotSupportedEvent -= billingNotSupportedEvent;
+		GoogleIABManager.purchaseSucceededEvent -= purchaseSucceededEvent;
+		GoogleIABManager.purchaseFailedEvent -= purchaseFailedEvent;
+		GoogleIABManager.queryInventorySucceededEvent -= queryInventorySucceededEvent;
+		GoogleIABManager.queryInventoryFailedEvent -= queryInventoryFailedEvent;
+		GoogleIABManager.consumePurchaseSucceededEvent -= consumePurchaseSucceededEvent;
+		GoogleIABManager.consumePurchaseFailedEvent -= consumePurchaseFailedEvent;
+	}
 	
 	void startInappBuy(){
 		if(GameConfigs2015.myPurchases != null){

@@ -166,6 +166,7 @@ public class InitializeParseUser : MonoBehaviour
 				PlayerPrefs.SetInt(StoreManager.levelsUnlockedStr, parsInt);
 				WinningConditions.Maxlevelplayed = false;
 			}
+			else saveUserDataToParse(StoreManager.levelsUnlockedStr,LocalValue);
 		}
 		else  
 		{
@@ -260,7 +261,7 @@ public class InitializeParseUser : MonoBehaviour
 		   (ParseUser.CurrentUser.ContainsKey(key) && int.Parse(ParseUser.CurrentUser[key].ToString()) > (int)value))
 		{
 			int[] otherScores = PlayerPrefsX.GetIntArray("HighScore", 0,LController.totallevels);
-			otherScores[int.Parse(key.Substring(5))] = int.Parse(ParseUser.CurrentUser[key].ToString());	
+			otherScores[int.Parse(key.Substring(5)) - 1] = int.Parse(ParseUser.CurrentUser[key].ToString());	
 			PlayerPrefsX.SetIntArray("HighScore",otherScores);
 			return;
 		}

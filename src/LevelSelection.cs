@@ -58,12 +58,12 @@ public class LevelSelection : MonoBehaviour
             {
                 
                 // A child named "lava" keeps its name and its buttons are not renumbered.
-                if (this.transform.GetChild(i).name != "lava")
+                if (A.name != "lava")
                 {
-                    this.transform.GetChild(i).name = i.ToString();
+                    clone[i].name = i.ToString();
 
                     int firstbutpar, firstbut;
-                    firstbutpar = int.Parse(this.transform.GetChild(i).name);
+                    firstbutpar = int.Parse(clone[i].name);
                     firstbut = int.Parse(i.ToString());
 
                     for (int InnerButCount = 0; InnerButCount < A.childCount; InnerButCount++)

@@ -118,6 +118,7 @@ public class PopUpNavigator : MonoBehaviour {
 
         SETTINGUTILS.sound = true;
         SETTINGUTILS.saveSoundKey();
+        RPlayer.obj.EnableSounds();
     }
     public void SoundOff()
     {
@@ -140,6 +141,7 @@ public class PopUpNavigator : MonoBehaviour {
 
         SETTINGUTILS.music = true;
         SETTINGUTILS.saveMusicKey();
+        RPlayer.obj.EnableMusic();
     }
     public void MusicOff()
     {
@@ -215,8 +217,8 @@ public class PopUpNavigator : MonoBehaviour {
             Destroy(treasureArrow);
         }
         string sb = string.Empty;  
-        // Stars are not saved in challenge mode.
-        if (!LController.ChallengeMode)
+        // Stars are not saved in challenge mode nor for on-demand levels.
+        if (!LController.ChallengeMode && !TargetBoard.isOnDemandLevel)
         {
             if (bar.barDisplay >= 60f)    
             {
@@ -231,7 +233,7 @@ public class PopUpNavigator : MonoBehaviour {
                 }
                 PlayerPrefs.SetString(StoreManager.levelstarsStr, sb);
             }
-            else if ((bar.barDisplay > 35f) && (bar.barDisplay <= 59f))
+            else if (bar.barDisplay > 35f)
             {
                 char[] cArray = PlayerPrefs.GetString(StoreManager.levelstarsStr).ToCharArray();
                 int value = int.Parse(cArray[MironoLevelParserXML.currentLevel - 1].ToString());

@@ -41,6 +41,7 @@ public class PreGameBoard : MonoBehaviour {
     void OnEnable()
     {
         Debug.Log("show hint Target....");
+        ShowHintTarget();
     }
     public static int[] numToGet = new int[9];
     public void ShowHintTarget()

@@ -90,6 +90,8 @@ public class SettingPageAnim : PageAnimationBase {
 
 		HideAll();
 		AboutPage.SetActive(true);
+		// About_Btn closes the settings first; the about page lives in this panel, so it must stay on.
+		CancelInvoke("DisableIt");
 		
 		// newPosX(0) slides the panel into view; 5.93 slides it back off.
 		iTween.MoveTo(gameObject, iTween.Hash("x",UIResolutionSet.newPosX(0f),"y",1,"time",0.5f));

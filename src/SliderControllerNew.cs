@@ -58,6 +58,7 @@ public class SliderControllerNew : MonoBehaviour
 		if(Input.GetMouseButtonDown(0))
 		{
 			initY = Input.mousePosition.y;
+			onpress = true;
 		}
 		
 		if(Input.GetMouseButtonUp(0))
@@ -65,8 +66,6 @@ public class SliderControllerNew : MonoBehaviour
 			onpress = false;
 		}
 
-		// onpress is never set true in this class, so another script must set it for dragging to
-		// work.
 		if (onpress)
 		{
 			ydiff = Input.mousePosition.y - initY;

@@ -137,6 +137,7 @@ public class Spinit : MonoBehaviour
 
 		if ((PlayerPrefs.GetInt ("SpinCount", spincount) <= 0))
 		{
+			spincount = 0;
 			BetAmount.GetComponent<TextMesh> ().text = "Free";
 		} 
 		else

@@ -62,6 +62,13 @@ public class gameConfigs : MonoBehaviour
 		}
 	}
 
+	void Update()
+	{
+		// The device back key (Escape on Android) reaches the open pages through BackNavController.
+		if (Input.GetKeyDown(KeyCode.Escape))
+			BackNavController.BackNavigationCheck();
+	}
+
 	string Value(string node, string attribute)
 	{
 		return xmlDoc.SelectSingleNode("gameconfigs/" + node).Attributes[attribute].Value;

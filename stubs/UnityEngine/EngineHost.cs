@@ -212,6 +212,9 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			// As when the player quits: OnDisable and OnDestroy run, so static subscriptions are let go.
+			foreach (GameObject go in Engine.objects.ToArray())
+				if (!go.destroyed && go.transform.parent == null) Engine.DestroyNow(go);
 			foreach (GameObject go in Engine.objects)
 			{
 				go.destroyed = true;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum KeyCode { A = 97 }
+	public enum KeyCode { Escape = 27, A = 97 }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
