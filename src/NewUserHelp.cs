@@ -148,5 +148,9 @@ public class NewUserHelp : MonoBehaviour
 
 	void MouseClick(Vector3 mousePos)
 	{
+		// A tap dismisses the help message and gives the level its buttons back.
+		messagebox.SetActive (false);
+		okbtn.SetActive (false);
+		TargetBoard.IsHelpShowing = false;
 	}
 }

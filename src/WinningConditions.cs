@@ -49,6 +49,14 @@ public class WinningConditions : MonoBehaviour
 
 	void Start()
 	{
+		// The level chosen on the map (or pushed on demand) sets the moves, time and score to reach.
+		MironoLevelParserXML.LevelVo level = MironoLevelParserXML.currentLevelVo;
+		if (level != null)
+		{
+			allowedMoves = level.moves;
+			TimeGiven = level.timebase;
+			scoreToReach = level.score;
+		}
 		isTimeGame = TimeGiven > 0;
 		timeLeft = TimeGiven;
 		isGetTypesGame_Count = TargetRef.Count;

@@ -163,6 +163,19 @@ public class BoardTests : SceneTest
 	}
 
 	[Theory]
+	[InlineData(1, 20, 0, 1000)]
+	[InlineData(4, 0, 90, 2500)]
+	public void PlayedLevelSetsItsMovesTimeAndScore(int level, int moves, int time, int score)
+	{
+		MironoLevelParserXML.LoadLevel(level);
+		Scene();
+		Assert.Equal(moves, wc.allowedMoves);
+		Assert.Equal(time, wc.TimeGiven);
+		Assert.Equal(score, wc.scoreToReach);
+		Assert.True(wc.CanMakeMove());
+	}
+
+	[Theory]
 	[InlineData(4, "0")]
 	[InlineData(5, "4")]
 	[InlineData(6, "")]

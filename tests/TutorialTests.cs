@@ -220,6 +220,11 @@ public class TutorialMessageTests : SceneTest
 			Assert.Same(help.messageTexture[25], help.okbtn.GetComponent<SpriteRenderer>().sprite);
 			Assert.Equal(Vector3.zero, help.okbtn.transform.localScale);
 		}
+		// A tap dismisses the message and gives the level its buttons back.
+		EngineHost.SetMouse(Vector3.zero, true);
+		EngineHost.Step();
+		Assert.False(help.messagebox.activeSelf);
+		Assert.False(TargetBoard.IsHelpShowing);
 		Assert.Empty(EngineHost.Errors);
 	}
 }
