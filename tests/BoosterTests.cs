@@ -6,26 +6,6 @@ using Xunit;
 
 public abstract class BoosterScene : SceneTest
 {
-	protected static GameObject Btn(string name, Transform parent = null)
-	{
-		GameObject go = Make(name, parent);
-		go.AddComponent<onMouseDownFun>();
-		return go;
-	}
-
-	protected static void Click(GameObject go, float wait = 0.3f)
-	{
-		EngineHost.Click(go);
-		EngineHost.Run(wait);
-	}
-
-	protected static T Page<T>(string name, Transform parent = null) where T : PageAnimationBase
-	{
-		T page = Make(name, parent, false).AddComponent<T>();
-		page.btns = new GameObject[0];
-		return page;
-	}
-
 	/// <summary>Unset object and label fields get a child with a label, as the scene would give.</summary>
 	protected static void Fill(Component c)
 	{

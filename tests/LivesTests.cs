@@ -57,12 +57,6 @@ public abstract class LivesScene : SceneTest
 		EngineHost.Run(0.1f);
 	}
 
-	protected static void Click(GameObject go, float wait = 1f)
-	{
-		EngineHost.Click(go);
-		EngineHost.Run(wait);
-	}
-
 	protected static int Lives() { return PlayerPrefs.GetInt("GameLifes"); }
 
 	protected static double CounterAgo()
@@ -163,9 +157,9 @@ public class LivesRefillTests : LivesScene
 	public void BuyFiveLivesForSeventyFiveCoins()
 	{
 		Build(1, 0, 100);
-		Click(GameObject.Find("Buttonlives"));
+		Click(GameObject.Find("Buttonlives"), 1f);
 		Assert.True(page.activeSelf);
-		Click(GameObject.Find("Refill2"));
+		Click(GameObject.Find("Refill2"), 1f);
 		Assert.Equal(5, Lives());
 		Assert.Equal(25, StoreManager.SHOWCOINS());
 		Assert.Equal("Lives Added", Text(alertText));
@@ -178,8 +172,8 @@ public class LivesRefillTests : LivesScene
 	public void TheUnlimitedPackStartsASixHourWindow()
 	{
 		Build(1, 0, 400);
-		Click(GameObject.Find("Buttonlives"));
-		Click(GameObject.Find("Refill1"));
+		Click(GameObject.Find("Buttonlives"), 1f);
+		Click(GameObject.Find("Refill1"), 1f);
 		Assert.Equal(25, StoreManager.SHOWCOINS());
 		Assert.Equal(6, PlayerPrefs.GetInt(StoreManager.timeForUnlimitedLives));
 		CountTimer.Instance.DecreaseLive();
@@ -194,10 +188,10 @@ public class LivesRefillTests : LivesScene
 	{
 		Build(2, 0, coins);
 		Make("LifesPlus").AddComponent<onMouseDownFun>();
-		Click(GameObject.Find("LifesPlus"));
+		Click(GameObject.Find("LifesPlus"), 1f);
 		Assert.True(page.activeSelf);
 		Assert.False(store.activeSelf);
-		Click(GameObject.Find(button));
+		Click(GameObject.Find(button), 1f);
 		Assert.False(page.activeSelf);
 		Assert.True(store.activeSelf);
 		Assert.Equal(2, Lives());
@@ -209,12 +203,12 @@ public class LivesRefillTests : LivesScene
 	public void FullLivesOnlyShowAnAlertAndTheCloseButtonClosesThePage()
 	{
 		Build(5, 0, 400);
-		Click(GameObject.Find("Buttonlives"));
-		Click(GameObject.Find("Refill1"));
+		Click(GameObject.Find("Buttonlives"), 1f);
+		Click(GameObject.Find("Refill1"), 1f);
 		Assert.Equal("Lifes Aleady full", Text(alertText));
 		Assert.Equal(400, StoreManager.SHOWCOINS());
 		Assert.True(page.activeSelf);
-		Click(closeBtn);
+		Click(closeBtn, 1f);
 		Assert.False(page.activeSelf);
 		Assert.Empty(EngineHost.Errors);
 	}
@@ -233,7 +227,7 @@ public class LivesVideoTests : LivesScene
 		GameObject btn = Make("VideoBtn");
 		BoxCollider box = btn.AddComponent<BoxCollider>();
 		btn.AddComponent<onMouseDownFun>();
-		Click(btn);
+		Click(btn, 1f);
 		Assert.Equal(expected, Lives());
 		Assert.False(box.enabled);
 		EngineHost.Run(20f);
@@ -250,7 +244,7 @@ public class LivesVideoTests : LivesScene
 		GameObject btn = Make("VideoBtn");
 		btn.AddComponent<BoxCollider>();
 		btn.AddComponent<onMouseDownFun>();
-		Click(btn);
+		Click(btn, 1f);
 		Assert.Equal(3, Lives());
 		Assert.Equal("You skipped...life not added", Text(alertText));
 		Assert.Empty(EngineHost.Errors);

@@ -66,12 +66,6 @@ public abstract class MapScene : SceneTest
 				return piece.Find(level.ToString());
 		return null;
 	}
-
-	protected static void Click(GameObject go, float wait = 0.5f)
-	{
-		EngineHost.Click(go);
-		EngineHost.Run(wait);
-	}
 }
 
 public class MapLevelTests : MapScene
@@ -85,14 +79,14 @@ public class MapLevelTests : MapScene
 		Assert.True(Button(1).Find("Star2").gameObject.activeSelf);
 		Assert.False(Button(2).Find("Star2").gameObject.activeSelf);
 
-		Click(Button(3).gameObject);
+		Click(Button(3).gameObject, 0.5f);
 		Assert.True(page.activeSelf);
 		Assert.Equal("Level 3", Text(GameObject.Find("LevelText")));
-		Click(GameObject.Find("TR_Close"));
+		Click(GameObject.Find("TR_Close"), 0.5f);
 		Assert.False(page.activeSelf);
 		Assert.True(LController.isEnabled);
 
-		Click(Button(2).gameObject);
+		Click(Button(2).gameObject, 0.5f);
 		Click(GameObject.Find("TR_Play"), 1f);
 		Assert.Equal("InGame", Application.loadedLevelName);
 		Assert.Equal(2, BalaLevelParserXML.currentLevel);
@@ -130,7 +124,7 @@ public class MapLevelTests : MapScene
 	public void OnlyOpenLevelsOpenTheirTarget(int level, int unlocked, string stars, bool opens)
 	{
 		Build(6, 4, unlocked, stars);
-		Click(Button(level).gameObject);
+		Click(Button(level).gameObject, 0.5f);
 		Assert.Equal(opens, page.activeSelf);
 		if (opens)
 			Assert.Equal(level, MironoLevelParserXML.currentLevel);

@@ -85,6 +85,28 @@ public abstract class SceneTest : IDisposable
 		return go;
 	}
 
+	/// <summary>A button: a click on it reaches onMouseDownFun.AfterClick by its name.</summary>
+	protected static GameObject Btn(string name, Transform parent = null)
+	{
+		GameObject go = Make(name, parent);
+		go.AddComponent<onMouseDownFun>();
+		return go;
+	}
+
+	protected static void Click(GameObject go, float wait = 0.3f)
+	{
+		EngineHost.Click(go);
+		EngineHost.Run(wait);
+	}
+
+	/// <summary>A page, inactive until the test activates it, with no buttons of its own.</summary>
+	protected static T Page<T>(string name, Transform parent = null) where T : PageAnimationBase
+	{
+		T page = Make(name, parent, false).AddComponent<T>();
+		page.btns = new GameObject[0];
+		return page;
+	}
+
 	protected static string Text(GameObject go)
 	{
 		return go.GetComponent<TextMesh>().text;

@@ -36,32 +36,12 @@ public abstract class SettingsScene : SceneTest, IDisposable
 		BackNavController.Trimstring("");
 	}
 
-	protected static GameObject Btn(string name, Transform parent = null)
-	{
-		GameObject go = Make(name, parent);
-		go.AddComponent<onMouseDownFun>();
-		return go;
-	}
-
-	protected static void Click(GameObject go, float wait = 0.3f)
-	{
-		EngineHost.Click(go);
-		EngineHost.Run(wait);
-	}
-
 	protected static void Back(float wait = 0.5f)
 	{
 		EngineHost.SetKey(KeyCode.Escape, true);
 		EngineHost.Step();
 		EngineHost.SetKey(KeyCode.Escape, false);
 		EngineHost.Run(wait);
-	}
-
-	protected static T Page<T>(string name, Transform parent = null) where T : PageAnimationBase
-	{
-		T page = Make(name, parent, false).AddComponent<T>();
-		page.btns = new GameObject[0];
-		return page;
 	}
 
 	static AudioSource Src(string name)

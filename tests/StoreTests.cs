@@ -19,26 +19,6 @@ public abstract class StoreScene : SceneTest, IDisposable
 		Dispose();
 	}
 
-	protected static GameObject Btn(string name, Transform parent = null)
-	{
-		GameObject go = Make(name, parent);
-		go.AddComponent<onMouseDownFun>();
-		return go;
-	}
-
-	protected static void Click(GameObject go, float wait = 0.3f)
-	{
-		EngineHost.Click(go);
-		EngineHost.Run(wait);
-	}
-
-	protected static T Page<T>(string name) where T : PageAnimationBase
-	{
-		T page = Make(name, null, false).AddComponent<T>();
-		page.btns = new GameObject[0];
-		return page;
-	}
-
 	/// <summary>Sounds, backdrop, the coins label with its listener and the billing manager.</summary>
 	protected void Common()
 	{
