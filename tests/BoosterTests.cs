@@ -30,13 +30,7 @@ public abstract class BoosterScene : SceneTest
 		OnDemandLevels.IsOpened = gameConfigs.ismoreGamesShowing = FBMainMenu.IsFBPopupOpened = false;
 		TargetBoard.IsHelpShowing = PopUpNavigator.isContinuedGame = false;
 		Make("Language").AddComponent<languageSetup>();
-		GameObject rp = Make("RPlayer", null, false);
-		rp.AddComponent<RPlayer>().PlayMusicDefault = false;
-		rp.SetActive(true);
-		GameObject bg = Make("Blackbg", null, false);
-		bg.AddComponent<SpriteRenderer>();
-		bg.AddComponent<Showblackbg>();
-		bg.SetActive(true);
+		SoundsAndBackdrop();
 		Ingamealert ia = Make("Alert", null, false).AddComponent<Ingamealert>();
 		Fill(ia);
 		ia.gameObject.SetActive(true);

@@ -17,13 +17,7 @@ public abstract class LivesScene : SceneTest
 		BackNavController.pageNavigationStr = string.Empty;
 		Make("Language").AddComponent<languageSetup>();
 		Make("Configs").AddComponent<gameConfigs>();
-		GameObject rp = Make("RPlayer", null, false);
-		rp.AddComponent<RPlayer>().PlayMusicDefault = false;
-		rp.SetActive(true);
-		GameObject bg = Make("Blackbg", null, false);
-		bg.AddComponent<SpriteRenderer>();
-		bg.AddComponent<Showblackbg>();
-		bg.SetActive(true);
+		SoundsAndBackdrop();
 		GameObject al = Make("Alert", null, false);
 		Ingamealert ia = al.AddComponent<Ingamealert>();
 		ia.Alerttext = (alertText = Label("AlertText", al.transform)).GetComponent<TextMesh>();

@@ -17,13 +17,7 @@ public abstract class MapScene : SceneTest
 		LController.isnextClicked = false;
 		FB.HostLogOut();
 		Make("Language").AddComponent<languageSetup>();
-		GameObject rp = Make("RPlayer", null, false);
-		rp.AddComponent<RPlayer>().PlayMusicDefault = false;
-		rp.SetActive(true);
-		GameObject bg = Make("Blackbg", null, false);
-		bg.AddComponent<SpriteRenderer>();
-		bg.AddComponent<Showblackbg>();
-		bg.SetActive(true);
+		SoundsAndBackdrop();
 		GameObject piece = Make("Piece");
 		for (int i = 1; i <= perPiece; i++)
 		{

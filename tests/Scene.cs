@@ -107,6 +107,18 @@ public abstract class SceneTest : IDisposable
 		return page;
 	}
 
+	/// <summary>The sound player (music off) and the black backdrop that every screen has.</summary>
+	protected static void SoundsAndBackdrop()
+	{
+		GameObject rp = Make("RPlayer", null, false);
+		rp.AddComponent<RPlayer>().PlayMusicDefault = false;
+		rp.SetActive(true);
+		GameObject bg = Make("Blackbg", null, false);
+		bg.AddComponent<SpriteRenderer>();
+		bg.AddComponent<Showblackbg>();
+		bg.SetActive(true);
+	}
+
 	protected static string Text(GameObject go)
 	{
 		return go.GetComponent<TextMesh>().text;

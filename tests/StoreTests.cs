@@ -22,13 +22,7 @@ public abstract class StoreScene : SceneTest, IDisposable
 	/// <summary>Sounds, backdrop, the coins label with its listener and the billing manager.</summary>
 	protected void Common()
 	{
-		GameObject rp = Make("RPlayer", null, false);
-		rp.AddComponent<RPlayer>().PlayMusicDefault = false;
-		rp.SetActive(true);
-		GameObject bg = Make("Blackbg", null, false);
-		bg.AddComponent<SpriteRenderer>();
-		bg.AddComponent<Showblackbg>();
-		bg.SetActive(true);
+		SoundsAndBackdrop();
 		GameObject bar = Make("TopBar");
 		coins = Label("totalcoins", bar.transform);
 		bar.AddComponent<ListenerClass>();
