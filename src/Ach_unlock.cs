@@ -1,11 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Achievement-unlocked popup; PopUpNavigator activates it and back closes it.
+/// Achievement-unlocked popup; PopUpNavigator activates it and back closes it. DemandLock and
+/// DemandUnlock are popups of the same kind.
 /// </summary>
 public class Ach_unlock : PageAnimationBase
 {
-	void Awake ()
+	protected virtual void Awake ()
 	{
 		Initialzepage ();
 		gameObject.SetActive (false);

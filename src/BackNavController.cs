@@ -43,7 +43,7 @@ public class BackNavController
 	{
 		if (backfunctionEvent != null)
 			backfunctionEvent ();
-		Prune ();
+		pages.RemoveAll (p => p == null);
 		while (pages.Count > 0 && !pages [pages.Count - 1].activeInHierarchy)
 			pages.RemoveAt (pages.Count - 1);
 		if (pages.Count == 0) {
@@ -65,12 +65,6 @@ public class BackNavController
 		PageAnimationBase page = top.GetComponent<PageAnimationBase> ();
 		if (page && !page.IsInvoking ("DisableIt"))
 			page.backClose ();
-	}
-
-	static void Prune ()
-	{
-		pages.RemoveAll (p => p == null);
-		Rebuild ();
 	}
 
 	static void Rebuild ()

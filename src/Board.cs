@@ -31,10 +31,9 @@ public class Board
 		gm.settle();
 	}
 
-	/// <summary>One hit on the panel; a panel with no strength left becomes a plain one.</summary>
+	/// <summary>A hit on the panel makes it a plain one.</summary>
 	public void panelHit()
 	{
-		if (panel.pnd != null && --panel.durability <= 0)
-			panel.pnd = null;
+		panel.pnd = null;
 	}
 }

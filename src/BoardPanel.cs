@@ -2,5 +2,4 @@
 public class BoardPanel
 {
 	public PanelDefinition pnd;
-	public int durability = 1;
 }

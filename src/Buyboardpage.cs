@@ -20,10 +20,7 @@ public class Buyboardpage : PageAnimationBase
 
 	static readonly int[] boosterNumbers = { 1, 3, 5, 2, 4 };
 
-	static string[] PowerNames ()
-	{
-		return new string[] { StoreManager.LOLYPOP, StoreManager.CHOCO_PLUS_PWR, StoreManager.CHOCOGRID, StoreManager.MAGICBALL, StoreManager.FREESWITCH };
-	}
+	static readonly string[] powerNames = { StoreManager.LOLYPOP, StoreManager.CHOCO_PLUS_PWR, StoreManager.CHOCOGRID, StoreManager.MAGICBALL, StoreManager.FREESWITCH };
 
 	void Awake ()
 	{
@@ -59,7 +56,7 @@ public class Buyboardpage : PageAnimationBase
 	/// </summary>
 	public void Purchasebooster (int index)
 	{
-		Extrapack_btns.selectedPowerIs = PowerNames () [index];
+		Extrapack_btns.selectedPowerIs = powerNames [index];
 		Extrapack_btns.ConformPurchasesBooster (3);
 		if (ExtraPack.mee)
 			ExtraPack.mee.updatePowerpackText ();

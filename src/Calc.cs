@@ -31,10 +31,7 @@ public class Calc : MonoBehaviour
 	/// </summary>
 	public float getvalues ()
 	{
-		float z = wheel.eulerAngles.z % 360f;
-		if (z < 0)
-			z += 360f;
-		int part = (int)(z / (360f / multipliers.Length)) % multipliers.Length;
+		int part = (int)(wheel.eulerAngles.z / (360f / multipliers.Length)) % multipliers.Length;
 		return multipliers [part];
 	}
 }

@@ -1,26 +1,13 @@
-using UnityEngine;
-
 /// <summary>
 /// Popup telling that on-demand levels open after level 15. It opens when activated; back closes it.
 /// </summary>
-public class DemandLock : PageAnimationBase
+public class DemandLock : Ach_unlock
 {
 	public static DemandLock Instance;
 
-	void Awake ()
+	protected override void Awake ()
 	{
 		Instance = this;
-		Initialzepage ();
-		gameObject.SetActive (false);
-	}
-
-	void OnEnable ()
-	{
-		Open (true, false);
-	}
-
-	public override void backClose ()
-	{
-		Close (true);
+		base.Awake ();
 	}
 }

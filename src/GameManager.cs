@@ -135,7 +135,7 @@ public class GameManager : MonoBehaviour
 		{
 			playerMoved = true;
 			wc.allowedMoves--;
-			if (free && ExtraPack.powerPacks.Length > 5)
+			if (free)
 			{
 				ExtraPack.powerPacks[5]--;
 				StoreManager.saveBoosterArray(ExtraPack.powerPacks);
@@ -211,7 +211,7 @@ public class GameManager : MonoBehaviour
 	/// <summary>Removes the piece of a board, scores it, hits the panel and runs its power.</summary>
 	public void destroyBox(Board b, bool force, int score)
 	{
-		GamePiece gp = b == null ? null : b.piece;
+		GamePiece gp = b.piece;
 		if (gp == null || (!force && !gp.pd.isDestructible))
 			return;
 		b.piece = null;
@@ -314,12 +314,9 @@ public class GameManager : MonoBehaviour
 				Board b = iBoard(new int[] { a.arrayRef[0] + 1 - d, a.arrayRef[1] + d });
 				if (!canSwap(a) || !canSwap(b))
 					continue;
-				GamePiece p = a.piece;
-				a.piece = b.piece;
-				b.piece = p;
+				swap(a, b);
 				bool m = matchAt(a) || matchAt(b);
-				b.piece = a.piece;
-				a.piece = p;
+				swap(a, b);
 				if (m)
 					return true;
 			}

@@ -30,11 +30,8 @@ public class GetMoreLifeAnim : PageAnimationBase
 	{
 		Close (shouldShowAll);
 		isShowing = false;
-		if (shouldShowAll) {
-			if (TargetBoard.obj)
-				TargetBoard.obj.HideBlackImage ();
-			LController.isEnabled = true;
-		}
+		if (shouldShowAll && TargetBoard.obj)
+			TargetBoard.obj.HideBlackImage ();
 	}
 
 	public void checkBackButton ()

@@ -41,7 +41,7 @@ public class LcAnim : MonoBehaviour
 		if (PlayerPrefs.GetInt (RatedKey, 0) == 0)
 			RatingPopup.SetActive (true);
 		else
-			GotoLevelSelection ();
+			onMouseDownFun.AfterNextButtonClick ();
 	}
 
 	public void RateNow ()
@@ -54,22 +54,7 @@ public class LcAnim : MonoBehaviour
 	public void HideRatingPopup ()
 	{
 		RatingPopup.SetActive (false);
-		GotoLevelSelection ();
-	}
-
-	void GotoLevelSelection ()
-	{
-		AsyncLevelLoadingAnim.LoadingAsyncLevel = Application.LoadLevelAsync ("LevelSelection");
-		if (gameConfigs.mee)
-			gameConfigs.mee.showAsyncLoader ();
-		if (shareOnNextBtn) {
-			if (FB.IsLoggedIn) {
-				FBMainMenu.Instance.ShareLevelComplete ();
-			} else {
-				FBMainMenu.IsShareOnLoggedIn = true;
-				FBMainMenu.Instance.LoginEventHandler ();
-			}
-		}
+		onMouseDownFun.AfterNextButtonClick ();
 	}
 
 	public void ShowFBpopup ()

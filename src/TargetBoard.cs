@@ -61,7 +61,6 @@ public class TargetBoard : MonoBehaviour
 	/// </summary>
 	public static void Resettarget()
 	{
-		PregameValues = null;
 		IsHelpShowing = false;
 	}
 

@@ -29,7 +29,6 @@ public class gameConfigs : MonoBehaviour
 
 	public XmlDocument xmlDoc;
 	public GameObject updatePopup;
-	public GameObject asyncLoader;
 	string feedbackMail, promoCode, customPopupType, customPopupYes;
 	int promoCoins;
 
@@ -99,8 +98,6 @@ public class gameConfigs : MonoBehaviour
 	{
 		if (AsyncLevelLoadingAnim.Instance)
 			AsyncLevelLoadingAnim.Instance.showme();
-		else if (asyncLoader)
-			Instantiate(asyncLoader);
 	}
 
 	public void jarToast(string message)

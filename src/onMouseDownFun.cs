@@ -1012,7 +1012,7 @@ public class onMouseDownFun : MonoBehaviour {
 		Debug.Log(" now gamePaused "+GameManager.gamePaused);
 	}
 	
-	void AfterNextButtonClick()
+	public static void AfterNextButtonClick()
 	{
 		AsyncLevelLoadingAnim.LoadingAsyncLevel = Application.LoadLevelAsync("LevelSelection");
 		if(gameConfigs.mee)

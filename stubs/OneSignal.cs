@@ -1,4 +1,4 @@
-// Stand-in for the OneSignal push SDK for Unity (1.x API): keeps sent tags in Tags, hands out DeviceId and PushToken
+// Stand-in for the OneSignal push SDK for Unity (1.x API): keeps sent tags in Tags, hands out DeviceId and a push token
 // to the IdsAvailable callback, records posted notifications in PostedNotifications (reported as posted; nothing is
 // sent), and HostOpenNotification passes a notification the host opens to the handler given to Init.
 using System.Collections.Generic;
@@ -13,7 +13,6 @@ public class OneSignal : MonoBehaviour
 	public delegate void OnPostNotificationFailure(Dictionary<string, object> response);
 
 	public static string DeviceId = "onesignal-player-1";
-	public static string PushToken = "push-token-1";
 	public static readonly Dictionary<string, object> Tags = new Dictionary<string, object>();
 	public static readonly List<Dictionary<string, object>> PostedNotifications = new List<Dictionary<string, object>>();
 	static NotificationReceived notificationDelegate;
@@ -43,7 +42,7 @@ public class OneSignal : MonoBehaviour
 
 	public static void GetIdsAvailable(IdsAvailable inIdsAvailableDelegate)
 	{
-		inIdsAvailableDelegate(DeviceId, PushToken);
+		inIdsAvailableDelegate(DeviceId, "push-token-1");
 	}
 
 	public static void PostNotification(Dictionary<string, object> data, OnPostNotificationSuccess inOnPostNotificationSuccess, OnPostNotificationFailure inOnPostNotificationFailure)

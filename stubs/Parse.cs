@@ -1,6 +1,6 @@
 // Stand-in for the Parse SDK for Unity 1.x (namespace Parse), with the server kept in memory in this process:
 // users sign up and log in (or log in through a linked Facebook id), objects save, fetch and increment, a user query
-// finds saved users by equal values, analytics events are recorded in ParseAnalytics.TrackedEvents. Every call does
+// finds saved users by equal values, analytics events are taken and dropped. Every call does
 // its work at once and returns a finished Task; its ContinueWith runs the continuation at once on the caller's thread
 // (an exception there is kept in the returned task, as the TPL does).
 using System;
@@ -68,8 +68,8 @@ namespace Parse
 			ClassName = className;
 		}
 
-		public string ClassName { get; private set; }
-		public string ObjectId { get; internal set; }
+		internal string ClassName { get; private set; }
+		internal string ObjectId { get; set; }
 		public DateTime? UpdatedAt { get; internal set; }
 
 		public object this[string key]
@@ -287,11 +287,9 @@ namespace Parse
 
 	public static class ParseAnalytics
 	{
-		public static readonly List<KeyValuePair<string, IDictionary<string, string>>> TrackedEvents = new List<KeyValuePair<string, IDictionary<string, string>>>();
-
 		public static ParseTask TrackEventAsync(string name, IDictionary<string, string> dimensions)
 		{
-			return new ParseTask(() => TrackedEvents.Add(new KeyValuePair<string, IDictionary<string, string>>(name, dimensions)));
+			return new ParseTask(() => { });
 		}
 	}
 }

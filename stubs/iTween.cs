@@ -135,13 +135,12 @@ public class iTween : MonoBehaviour
 	static void Fade(GameObject target, Hashtable args, bool fromNow)
 	{
 		if (args.Contains("alpha")) { args["a"] = args["alpha"]; args.Remove("alpha"); }
-		if (!(args["includechildren"] is bool) || (bool)args["includechildren"])
-			foreach (Transform child in target.transform)
-			{
-				Hashtable copy = (Hashtable)args.Clone();
-				copy["ischild"] = true;
-				Fade(child.gameObject, copy, fromNow);
-			}
+		foreach (Transform child in target.transform)
+		{
+			Hashtable copy = (Hashtable)args.Clone();
+			copy["ischild"] = true;
+			Fade(child.gameObject, copy, fromNow);
+		}
 		if (!args.Contains("easetype")) args["easetype"] = EaseType.linear;
 		Renderer r = target.GetComponent<Renderer>();
 		if (fromNow && r != null && args.Contains("a"))

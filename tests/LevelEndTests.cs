@@ -271,6 +271,17 @@ public class LevelEndTests : SceneTest
 	}
 
 	[Fact]
+	public void LevelEndLeavingTheAppDuringPlayPauses()
+	{
+		EngineHost.SceneBuilder = scene => Build();
+		EngineHost.LoadScene("InGame");
+		EngineHost.Step();
+		EngineHost.ApplicationPause(true);
+		Assert.True(GameManager.gamePaused);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
 	public void LevelEndSkipLevelBoardLeadsToLevelFail()
 	{
 		Build();

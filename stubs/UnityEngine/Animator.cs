@@ -5,7 +5,7 @@ namespace UnityEngine
 {
 	public class AnimationClip : Object
 	{
-		public float length { get; internal set; } = 1f;
+		public float length { get; } = 1f;
 	}
 
 	public struct AnimatorClipInfo

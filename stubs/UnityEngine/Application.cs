@@ -1,13 +1,10 @@
 // Stand-in for the Unity engine's Application, AsyncOperation and SceneManagement (UnityEngine): scene loads run through EngineHost.
-using System;
-
 namespace UnityEngine
 {
 	public class AsyncOperation : YieldInstruction
 	{
 		internal string scene;
 		public float progress { get; internal set; }
-		public bool isDone { get; internal set; }
 	}
 
 	public static class Application

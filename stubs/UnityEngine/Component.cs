@@ -1,18 +1,14 @@
-// Stand-in for the Unity engine's Component and Behaviour (UnityEngine), and small built-in components: colliders, Rigidbody, Camera, ParticleSystem.
-using System;
-
+// Stand-in for the Unity engine's Component and Behaviour (UnityEngine), and small built-in components: colliders, Rigidbody, Camera, ParticleSystem; Physics.Raycast hits nothing.
 namespace UnityEngine
 {
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public string tag { get { return gameObject.tag; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
@@ -57,7 +53,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public Ray ScreenPointToRay(Vector3 position) { return new Ray(position, Vector3.forward); }
+		public Ray ScreenPointToRay(Vector3 position) { return new Ray(); }
 	}
 
 	public class ParticleSystem : Component
@@ -65,11 +61,7 @@ namespace UnityEngine
 		public bool IsAlive(bool withChildren) { return false; }
 	}
 
-	public struct Ray
-	{
-		internal Vector3 origin, direction;
-		internal Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
-	}
+	public struct Ray { }
 
 	public struct RaycastHit
 	{

@@ -75,34 +75,17 @@ namespace UnityEngine
 
 		internal static void Advance(Coroutine c)
 		{
-			while (!c.done)
-			{
-				IEnumerator top = c.stack.Peek();
-				bool more;
-				try { more = top.MoveNext(); }
-				catch (Exception ex) { Report(ex); more = false; c.stack.Clear(); }
-				if (!more)
-				{
-					if (c.stack.Count > 0) c.stack.Pop();
-					if (c.stack.Count == 0) { c.done = true; c.owner.routines.Remove(c); }
-					continue;
-				}
-				object y = top.Current;
-				if (y is IEnumerator nested) { c.stack.Push(nested); continue; }
-				c.wait = y;
-				c.resumeFrame = frame + 1;
-				if (y is WaitForSeconds w) c.resumeTime = time + w.seconds;
-				return;
-			}
+			bool more;
+			try { more = c.routine.MoveNext(); }
+			catch (Exception ex) { Report(ex); more = false; }
+			if (!more) { c.done = true; return; }
+			c.resumeFrame = frame + 1;
+			c.resumeTime = c.routine.Current is WaitForSeconds w ? time + w.seconds : time;
 		}
 
 		static bool Ready(Coroutine c)
 		{
-			if (frame < c.resumeFrame) return false;
-			if (c.wait is WaitForSeconds) return time + 1e-6 >= c.resumeTime;
-			if (c.wait is Coroutine other) return other.done;
-			if (c.wait is AsyncOperation op) return op.isDone;
-			return true;
+			return frame >= c.resumeFrame && time + 1e-6 >= c.resumeTime;
 		}
 
 		static void Each(string message, Func<MonoBehaviour, bool> when)
@@ -123,7 +106,6 @@ namespace UnityEngine
 				loads.Remove(op);
 				LoadScene(op.scene);
 				op.progress = 1f;
-				op.isDone = true;
 			}
 			for (bool any = true; any;)
 			{

@@ -5,7 +5,7 @@ namespace UnityEngine
 {
 	public enum KeyCode { Escape = 27, A = 97 }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved }
 
 	public struct Touch
 	{
@@ -55,7 +55,6 @@ namespace UnityEngine
 			nextMouse = mousePosition = Vector3.zero;
 			nextButton = button = buttonDown = buttonUp = false;
 			nextTouches = touches = new Touch[0];
-			multiTouchEnabled = true;
 		}
 
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }

@@ -48,8 +48,3 @@ namespace UnityEngine.SocialPlatforms
 {
 	internal static class Placeholder { }
 }
-
-namespace Prime31
-{
-	internal static class Placeholder { }
-}

@@ -1,6 +1,5 @@
-// Stand-in for the Unity engine's MonoBehaviour (UnityEngine): life cycle state, Invoke, coroutines, print.
+// Stand-in for the Unity engine's MonoBehaviour (UnityEngine): life cycle state, Invoke, coroutines (waiting a frame or WaitForSeconds), print.
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -15,9 +14,7 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal string method;
-		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		internal object wait;
+		internal IEnumerator routine;
 		internal long resumeFrame;
 		internal double resumeTime;
 		internal bool done;
@@ -26,13 +23,11 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, isOn, started;
-		internal List<Coroutine> routines = new List<Coroutine>();
 
 		internal override void ResetForClone(GameObject go)
 		{
 			base.ResetForClone(go);
 			awoken = isOn = started = false;
-			routines = new List<Coroutine>();
 		}
 
 		internal override void Refresh()
@@ -64,17 +59,12 @@ namespace UnityEngine
 		}
 		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.target == this); }
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
-		public bool IsInvoking() { return Engine.invokes.Exists(i => i.target == this); }
 		public bool IsInvoking(string methodName) { return Engine.invokes.Exists(i => i.target == this && i.method == methodName); }
 
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
+		public Coroutine StartCoroutine(string methodName)
 		{
-			IEnumerator e = Engine.CallFor(this, methodName, value) as IEnumerator;
-			if (e == null) return null;
-			Coroutine c = StartCoroutine(e);
-			if (c != null) c.method = methodName;
-			return c;
+			IEnumerator e = Engine.CallFor(this, methodName, null) as IEnumerator;
+			return e == null ? null : StartCoroutine(e);
 		}
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -83,27 +73,16 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
 				return null;
 			}
-			var c = new Coroutine { owner = this };
-			c.stack.Push(routine);
-			routines.Add(c);
+			var c = new Coroutine { owner = this, routine = routine };
 			Engine.coroutines.Add(c);
 			Engine.Advance(c);
 			return c;
 		}
 
-		public void StopCoroutine(string methodName)
+		internal void StopAllCoroutines()
 		{
-			foreach (Coroutine c in routines.ToArray())
-				if (c.method == methodName) Stop(c);
-		}
-		public void StopAllCoroutines()
-		{
-			foreach (Coroutine c in routines.ToArray()) Stop(c);
-		}
-		void Stop(Coroutine c)
-		{
-			c.done = true;
-			routines.Remove(c);
+			foreach (Coroutine c in Engine.coroutines)
+				if (c.owner == this) c.done = true;
 		}
 	}
 }

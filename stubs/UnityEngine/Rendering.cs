@@ -34,12 +34,8 @@ namespace UnityEngine
 		Material[] m_materials = { new Material() };
 		public bool enabled { get; set; } = true;
 		public int sortingOrder { get; set; }
-		public Material material
-		{
-			get { return m_materials.Length > 0 ? m_materials[0] : null; }
-			set { if (m_materials.Length > 0) m_materials[0] = value; else m_materials = new[] { value }; }
-		}
-		public Material[] materials { get { return m_materials; } set { m_materials = value; } }
+		public Material material { get { return m_materials[0]; } }
+		public Material[] materials { get { return m_materials; } }
 
 		internal override void ResetForClone(GameObject go)
 		{
@@ -54,7 +50,7 @@ namespace UnityEngine
 		public Color color { get; set; } = Color.white;
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { UpperLeft, MiddleCenter }
 
 	public class TextMesh : Component
 	{

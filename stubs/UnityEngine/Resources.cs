@@ -28,6 +28,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { progress = 1f, isDone = true }; }
+		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { progress = 1f }; }
 	}
 }
