@@ -52,9 +52,7 @@ public class LikeAndMoreTests : SceneTest
 		audio.AddComponent<RPlayer>().PlayMusicDefault = false;
 		audio.SetActive(true);
 		Make("gameConfigs").AddComponent<gameConfigs>();
-		GameObject bg = Make("Blackbg");
-		bg.AddComponent<SpriteRenderer>();
-		bg.AddComponent<Showblackbg>();
+		Backdrop();
 	}
 
 	static void Click(string name)

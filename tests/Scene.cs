@@ -113,6 +113,12 @@ public abstract class SceneTest : IDisposable
 		GameObject rp = Make("RPlayer", null, false);
 		rp.AddComponent<RPlayer>().PlayMusicDefault = false;
 		rp.SetActive(true);
+		Backdrop();
+	}
+
+	/// <summary>The black backdrop behind the pages.</summary>
+	protected static void Backdrop()
+	{
 		GameObject bg = Make("Blackbg", null, false);
 		bg.AddComponent<SpriteRenderer>();
 		bg.AddComponent<Showblackbg>();

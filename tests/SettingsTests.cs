@@ -63,10 +63,7 @@ public abstract class SettingsScene : SceneTest, IDisposable
 		rp.SOURCE5 = Src("S5");
 		rp.SOURCE6 = Src("S6");
 		r.SetActive(true);
-		GameObject bg = Make("Blackbg", null, false);
-		bg.AddComponent<SpriteRenderer>();
-		bg.AddComponent<Showblackbg>();
-		bg.SetActive(true);
+		Backdrop();
 	}
 
 	/// <summary>The level map's header with its settings panel (about, more games) and toggles.</summary>

@@ -366,10 +366,7 @@ public class TutorialGoalTests : SceneTest
 		Make("gameConfigs").AddComponent<gameConfigs>();
 		TutorialMessageTests.Player();
 		Make("LController").AddComponent<LController>();
-		GameObject bg = Make("Blackbg", null, false);
-		bg.AddComponent<SpriteRenderer>();
-		bg.AddComponent<Showblackbg>();
-		bg.SetActive(true);
+		Backdrop();
 		GameObject tbo = Make("TargetBoard", null, false);
 		TargetBoard tb = tbo.AddComponent<TargetBoard>();
 		tb.BlackImage = Make("BlackImage", tbo.transform, false);
