@@ -53,6 +53,7 @@ public class gameConfigs : MonoBehaviour
 		{
 			GameConfigs2015.allMoregamesImgData[i] = games[i].Attributes["img"].Value;
 			GameConfigs2015.allMoregamesLinkData[i] = games[i].Attributes["link"].Value;
+			GameConfigs2015.allMoreGameImages[GameConfigs2015.allMoregamesImgData[i]] = (Texture2D)Resources.Load(GameConfigs2015.allMoregamesImgData[i]);
 		}
 		if (games.Count > 0)
 		{
@@ -79,6 +80,7 @@ public class gameConfigs : MonoBehaviour
 		SaleVo vo = new SaleVo();
 		vo.productID = node.Attributes["productID"].Value;
 		vo.coins = int.Parse(node.Attributes["coins"].Value);
+		vo.image = (Texture)Resources.Load(node.Attributes["img"].Value);
 		return vo;
 	}
 

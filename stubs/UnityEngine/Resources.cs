@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Resources and TextAsset (UnityEngine): loads the game's data files shipped in the Resources folder.
+// Stand-in for the Unity engine's Resources and TextAsset (UnityEngine): loads the game's data files shipped in the Resources folder; an image file loads as a Texture2D named after it.
 using System;
 using System.IO;
 
@@ -23,6 +23,8 @@ namespace UnityEngine
 				string ext = Path.GetExtension(file).ToLowerInvariant();
 				if (ext == ".xml" || ext == ".txt" || ext == ".json" || ext == ".bytes")
 					return new TextAsset { name = Path.GetFileName(full), text = File.ReadAllText(file) };
+				if (ext == ".png" || ext == ".jpg")
+					return new Texture2D { name = Path.GetFileName(full) };
 				return new Object { name = Path.GetFileName(full) };
 			}
 			return null;
