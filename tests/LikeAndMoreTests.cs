@@ -90,23 +90,13 @@ public class LikeAndMoreTests : SceneTest
 	public void LikeAndMoreFreeGameTileShowsItsPictureAndOpensItsLink()
 	{
 		Host();
-		Texture2D picture = new Texture2D();
-		GameConfigs2015.allMoreGameImages.Clear();
-		GameConfigs2015.allMoreGameImages["moregame1"] = picture;
-		try
-		{
-			GameObject tile = Make("Tile", null, false);
-			tile.AddComponent<SpriteRenderer>();
-			tile.AddComponent<DownloadFreeGame>();
-			tile.SetActive(true);
-			Assert.Same(picture, tile.GetComponent<Renderer>().material.mainTexture);
-			EngineHost.Click(tile);
-			Assert.Equal(new[] { "market://details?id=com.example.game" }, EngineHost.OpenedUrls);
-		}
-		finally
-		{
-			GameConfigs2015.allMoreGameImages.Clear();
-		}
+		GameObject tile = Make("Tile", null, false);
+		tile.AddComponent<SpriteRenderer>();
+		tile.AddComponent<DownloadFreeGame>();
+		tile.SetActive(true);
+		Assert.Equal("moregame1", tile.GetComponent<Renderer>().material.mainTexture.name);
+		EngineHost.Click(tile);
+		Assert.Equal(new[] { "market://details?id=com.example.game" }, EngineHost.OpenedUrls);
 	}
 
 	[Theory]

@@ -230,13 +230,10 @@ public class StoreDiscountTests : StoreScene
 	[InlineData("Discount2_buy", 800)]
 	public void StoreDiscountShowsSalesBuysAndCloses(string button, int credited)
 	{
-		Texture ls = new Texture2D(), lf = new Texture2D();
 		RandomDisc disc = null;
 		EngineHost.SceneBuilder = s =>
 		{
 			LevelSelection(s);
-			gameConfigs.currentSale_LS_Vo.image = ls;
-			gameConfigs.currentSale_ManyLF_Vo.image = lf;
 			disc = Page<RandomDisc>("DiscountPage");
 			disc.DisctRender1 = Make("Sale1").AddComponent<Renderer>();
 			disc.DisctRender2 = Make("Sale2").AddComponent<Renderer>();
@@ -251,8 +248,8 @@ public class StoreDiscountTests : StoreScene
 
 		Assert.True(disc.gameObject.activeSelf);
 		Assert.True(TargetBoard.DIscountShowing);
-		Assert.Same(ls, disc.DisctRender1.material.mainTexture);
-		Assert.Same(lf, disc.DisctRender2.material.mainTexture);
+		Assert.Equal("sale_LS", disc.DisctRender1.material.mainTexture.name);
+		Assert.Equal("sale_ManyLF", disc.DisctRender2.material.mainTexture.name);
 		GoogleIAB.TestMarkPaid((button == "Discount_buy" ? gameConfigs.currentSale_LS_Vo : gameConfigs.currentSale_ManyLF_Vo).productID);
 		Click(GameObject.Find(button));
 		Assert.Equal(credited, StoreManager.SHOWCOINS());
