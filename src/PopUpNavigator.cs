@@ -1,4 +1,5 @@
 using System;
+using Facebook.Unity;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
@@ -261,6 +262,17 @@ public class PopUpNavigator : MonoBehaviour {
             }
 
             char[] a = PlayerPrefs.GetString(StoreManager.levelstarsStr).ToCharArray();              
+        }
+
+        // The won level's score is the player's; it is saved as "level<n>" when it beats the best read at TR_Play
+        // (logged in only), and the friends' scores of the level are loaded as on a level fail.
+        SliderControlHorizontal.CurrentPlayerLevelScore = WinningConditions.obj.score;
+        if (FB.IsLoggedIn && InitializeParseUser.mee && SliderControlHorizontal.CurrentPlayerLevelScore > SliderControlHorizontal.CurrentPlayerLevelBestScore)
+            InitializeParseUser.mee.saveUserDataToParse("level" + MironoLevelParserXML.currentLevel, SliderControlHorizontal.CurrentPlayerLevelScore);
+        if(parseScoreLoaderScript.obj)
+        {
+            SliderControlHorizontal.ScoreScrollerY = -3f;
+            parseScoreLoaderScript.obj.getAllScoresFromParse(TargetBoard.obj.LevelNo);
         }
 
         // History is pushed before HideAllPages, which unpauses and hides the backdrop.

@@ -48,6 +48,13 @@ public class TargetBoard : MonoBehaviour
 			GameConfigs2015.mee.GotUnlimitedLives = false;
 			Ingamealert.Showalertpage("Unlimited lives", string.Empty);
 		}
+		// An opened reward push gives its coins once and shows its heading and text.
+		if (PushNotificator.isPushReward)
+		{
+			PushNotificator.isPushReward = false;
+			StoreManager.AddCoins(PushNotificator.PushCoins, false);
+			Ingamealert.Showalertpage(PushNotificator.PushDesc, PushNotificator.PushHeading);
+		}
 	}
 
 	static void Act(GameObject go, bool on)

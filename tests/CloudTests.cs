@@ -49,6 +49,35 @@ public abstract class CloudTest : SceneTest, IDisposable
 		return c;
 	}
 
+	protected SliderControlHorizontal slider;
+	protected LcFBShare share;
+
+	// The Facebook menu, the friends' score loader, their strip of profile tiles and the "friends you beat" popup.
+	protected void FriendsStrip()
+	{
+		Make("FBMainMenu").AddComponent<FBMainMenu>();
+		Build<parseScoreLoaderScript>("Loader").gameObject.SetActive(true);
+		GameObject tile = Make("Tile");
+		LevelTile lt = tile.AddComponent<LevelTile>();
+		lt._name = Label("name", tile.transform).GetComponent<TextMesh>();
+		lt._serial = Label("serial", tile.transform).GetComponent<TextMesh>();
+		lt._score = Label("score", tile.transform).GetComponent<TextMesh>();
+		lt._profilePic = Make("pic", tile.transform).AddComponent<Renderer>();
+		slider = Build<SliderControlHorizontal>("Slider", Make("ScorePanel").transform);
+		slider.refObj = tile;
+		slider.dummyTexture = new Texture[3];
+		Make("Touch", slider.transform).AddComponent<BoxCollider>();
+		slider.gameObject.SetActive(true);
+
+		share = Build<LcFBShare>("LcFBShare");
+		share.MyProfilepic.AddComponent<FBFriendLevelSelection>().ProfilePic = share.MyProfilepic.AddComponent<Renderer>();
+		foreach (GameObject g in new[] { share.FrndProfilepic, share.FrndProfilepic2, share.FrndProfilepic3 })
+			g.AddComponent<Renderer>();
+		share.FrndscoreText2.transform.parent = Make("Panel2", share.transform).transform;
+		share.FrndscoreText3.transform.parent = Make("Panel3", share.transform).transform;
+		share.gameObject.SetActive(true);
+	}
+
 	protected static ParseUser ServerUser(string fbId, params object[] keyValues)
 	{
 		ParseUser u = new ParseUser { Username = "u" + Guid.NewGuid().ToString("N"), Password = "p" };
@@ -224,35 +253,12 @@ public class CloudPushTests : CloudTest
 
 public class CloudFriendsTests : CloudTest
 {
-	SliderControlHorizontal slider;
-	LcFBShare share;
 	ExitPage exit;
 	LController map;
 
 	void Scene()
 	{
-		FBMainMenu fb = Make("FBMainMenu").AddComponent<FBMainMenu>();
-		Build<parseScoreLoaderScript>("Loader").gameObject.SetActive(true);
-		GameObject tile = Make("Tile");
-		LevelTile lt = tile.AddComponent<LevelTile>();
-		lt._name = Label("name", tile.transform).GetComponent<TextMesh>();
-		lt._serial = Label("serial", tile.transform).GetComponent<TextMesh>();
-		lt._score = Label("score", tile.transform).GetComponent<TextMesh>();
-		lt._profilePic = Make("pic", tile.transform).AddComponent<Renderer>();
-		slider = Build<SliderControlHorizontal>("Slider", Make("ScorePanel").transform);
-		slider.refObj = tile;
-		slider.dummyTexture = new Texture[3];
-		Make("Touch", slider.transform).AddComponent<BoxCollider>();
-		slider.gameObject.SetActive(true);
-
-		share = Build<LcFBShare>("LcFBShare");
-		share.MyProfilepic.AddComponent<FBFriendLevelSelection>().ProfilePic = share.MyProfilepic.AddComponent<Renderer>();
-		foreach (GameObject g in new[] { share.FrndProfilepic, share.FrndProfilepic2, share.FrndProfilepic3 })
-			g.AddComponent<Renderer>();
-		share.FrndscoreText2.transform.parent = Make("Panel2", share.transform).transform;
-		share.FrndscoreText3.transform.parent = Make("Panel3", share.transform).transform;
-		share.gameObject.SetActive(true);
-
+		FriendsStrip();
 		exit = Build<ExitPage>("ExitPage");
 		exit.gameObject.SetActive(true);
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Component and Behaviour (UnityEngine), and small built-in components: colliders, Rigidbody, Camera, ParticleSystem; Physics.Raycast hits nothing.
+// Stand-in for the Unity engine's Component and Behaviour (UnityEngine), and small built-in components: colliders, Rigidbody, Camera, ParticleSystem; Physics.Raycast hits the collider of the object that the host puts under the pointer (no geometry).
 namespace UnityEngine
 {
 	public class Component : Object
@@ -65,15 +65,20 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		public Collider collider { get { return null; } }
+		public Collider collider { get; internal set; }
 	}
 
 	public static class Physics
 	{
+		// Any ray from the pointer hits what the host says is under it (EngineHost.SetMouse), if it has an enabled collider.
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
 		{
+			Collider c = Input.pointed ? Input.pointed.GetComponent<Collider>() : null;
 			hitInfo = default(RaycastHit);
-			return false;
+			if (!c || !c.enabled || !c.gameObject.activeInHierarchy)
+				return false;
+			hitInfo.collider = c;
+			return true;
 		}
 	}
 }

@@ -246,7 +246,8 @@ namespace UnityEngine
 
 		public static void SetKey(KeyCode key, bool down) { Input.SetKey(key, down); }
 		public static void SetAxis(string name, float value) { Input.axes[name] = value; }
-		public static void SetMouse(Vector3 position, bool button0) { Input.nextMouse = position; Input.nextButton = button0; }
+		// under: the object under the pointer, which Physics.Raycast hits.
+		public static void SetMouse(Vector3 position, bool button0, GameObject under = null) { Input.nextMouse = position; Input.nextButton = button0; Input.nextPointed = under; }
 		public static void SetTouches(params Touch[] touches) { Input.nextTouches = touches; }
 	}
 }

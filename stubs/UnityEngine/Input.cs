@@ -19,6 +19,8 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		internal static Vector3 nextMouse;
 		internal static bool nextButton;
+		// The object under the pointer, as the host says; Physics.Raycast answers from it.
+		internal static GameObject nextPointed, pointed;
 		internal static Touch[] nextTouches = new Touch[0];
 		static bool button, buttonDown, buttonUp;
 		static Touch[] touches = new Touch[0];
@@ -40,6 +42,7 @@ namespace UnityEngine
 			held.Clear();
 			held.UnionWith(next);
 			mousePosition = nextMouse;
+			pointed = nextPointed;
 			buttonDown = nextButton && !button;
 			buttonUp = !nextButton && button;
 			button = nextButton;
@@ -53,6 +56,7 @@ namespace UnityEngine
 			down.Clear();
 			axes.Clear();
 			nextMouse = mousePosition = Vector3.zero;
+			nextPointed = pointed = null;
 			nextButton = button = buttonDown = buttonUp = false;
 			nextTouches = touches = new Touch[0];
 		}
