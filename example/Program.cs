@@ -55,7 +55,6 @@ static class Program
 		bar.SetActive(true);
 		page.SetActive(true);
 		EngineHost.Run(1f);
-		ListenerClass.sendEventTypeOf("coinsupdatedfun", null);
 		Console.WriteLine("Lives: " + lives.GetComponent<TextMesh>().text + "  next life in " + timer.GetComponent<TextMesh>().text);
 		Console.WriteLine("Coins: " + coins.GetComponent<TextMesh>().text);
 		Console.WriteLine("Spin: " + spinit.BetAmount.GetComponent<TextMesh>().text);
@@ -64,7 +63,6 @@ static class Program
 		EngineHost.Run(10f);
 		Console.WriteLine("Wheel stopped at " + wheel.transform.eulerAngles.z.ToString("0.0", CultureInfo.InvariantCulture)
 			+ " degrees: x" + spinit.GetNo.GetComponent<TextMesh>().text + ", paid" + spinit.GetCoins.GetComponent<TextMesh>().text);
-		ListenerClass.sendEventTypeOf("coinsupdatedfun", null);
 		Console.WriteLine("Coins: " + coins.GetComponent<TextMesh>().text);
 	}
 }

@@ -51,4 +51,10 @@ public class AsyncLevelLoadingAnim : MonoBehaviour
 		wheel.SetActive (false);
 	}
 
+	// The loaded scene is in: the wheel that showme put up goes.
+	void OnLevelWasLoaded(int level)
+	{
+		hidemeNow();
+	}
+
 }

@@ -12,9 +12,17 @@ public class BackNavController
 
 	public static BackNavController Instance = new BackNavController ();
 	/// <summary>
-	/// "_" and the name of each open page, oldest first.
+	/// "_" and the name of each open page, oldest first; pages destroyed with their scene leave it.
 	/// </summary>
-	public static string pageNavigationStr = string.Empty;
+	public static string pageNavigationStr {
+		get {
+			if (pages.RemoveAll (p => p == null) > 0)
+				Rebuild ();
+			return navigationStr;
+		}
+		set { navigationStr = value; }
+	}
+	static string navigationStr = string.Empty;
 	static List<GameObject> pages = new List<GameObject> ();
 	static bool atExitPage;
 

@@ -15,6 +15,17 @@ public class ListenerClass : MonoBehaviour
         mygobj = this.gameObject;
     }
 
+    // The coins label of the scene that opens shows the coins before any change.
+    void Start()
+    {
+        coinsupdatedfun();
+    }
+
+    void OnLevelWasLoaded(int level)
+    {
+        coinsupdatedfun();
+    }
+
     public static void sendEventTypeOf(string eventtype, object paramsExtra)
     {
         // Events sent before any instance wakes up are dropped without error.

@@ -103,6 +103,8 @@ public class SettingPageAnim : PageAnimationBase {
 		LController.isEnabled=true;
 		HideAll();
 		iTween.MoveTo(gameObject, iTween.Hash("x",UIResolutionSet.newPosX(5.93f),"y",1,"time",0.5f));
+		// Off once it has slid out, so the next Setting_Btn opens it.
+		Invoke("DisableIt",0.5f);
 		isShowing=false;
 	}
 
@@ -144,6 +146,8 @@ public class SettingPageAnim : PageAnimationBase {
 		LController.isEnabled=true;
 		HideAll();
 		iTween.MoveTo(gameObject, iTween.Hash("x",UIResolutionSet.newPosX(5.93f),"y",1,"time",0.5f));
+		// Off once it has slid out, so the next Setting_Btn opens it.
+		Invoke("DisableIt",0.5f);
 		isShowing=false;
 	}
 
@@ -158,6 +162,8 @@ public class SettingPageAnim : PageAnimationBase {
 		if(!gameObject.activeSelf)
 		{
 			isShowing=true;
+			// About, More games and help leave it hidden (HideAll).
+			SettingPage.SetActive(true);
 			gameObject.SetActive(true);
 			LController.isEnabled=false;
 

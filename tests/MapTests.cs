@@ -228,7 +228,6 @@ public class MapLoadingTests : SceneTest
 		EngineHost.Run(0.5f);
 		Assert.Equal("InGame", Application.loadedLevelName);
 		Assert.True(anim);
-		Assert.True(anim.wheel.activeSelf);
 		Assert.NotEqual(0f, anim.wheel.transform.localEulerAngles.z);
 		Assert.Empty(EngineHost.Errors);
 	}

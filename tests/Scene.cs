@@ -125,6 +125,19 @@ public abstract class SceneTest : IDisposable
 		bg.SetActive(true);
 	}
 
+	/// <summary>The exit page that the back key reaches when no page is open; it outlives scene loads.</summary>
+	protected static ExitPage Exit()
+	{
+		GameObject go = Make("ExitPage", null, false);
+		ExitPage ep = go.AddComponent<ExitPage>();
+		foreach (var f in typeof(ExitPage).GetFields())
+			if (f.FieldType == typeof(GameObject))
+				f.SetValue(ep, Make(f.Name, go.transform));
+		ep.Exitcam = Make("Exitcam", go.transform).AddComponent<Camera>();
+		go.SetActive(true);
+		return ep;
+	}
+
 	protected static string Text(GameObject go)
 	{
 		return go.GetComponent<TextMesh>().text;

@@ -100,18 +100,6 @@ public abstract class SettingsScene : SceneTest, IDisposable
 		EngineHost.Step();
 	}
 
-	protected ExitPage Exit()
-	{
-		GameObject go = Make("ExitPage", null, false);
-		ExitPage ep = go.AddComponent<ExitPage>();
-		foreach (var f in typeof(ExitPage).GetFields())
-			if (f.FieldType == typeof(GameObject))
-				f.SetValue(ep, Make(f.Name, go.transform));
-		ep.Exitcam = Make("Exitcam", go.transform).AddComponent<Camera>();
-		go.SetActive(true);
-		return ep;
-	}
-
 	protected PopUpNavigator pn;
 	protected IngameSettings ins;
 	protected AudioPlayer ap;

@@ -137,7 +137,7 @@ public class StorePurchaseTests : StoreScene
 		Click(GameObject.Find(button), 0.6f);
 
 		Assert.Equal(credited, StoreManager.SHOWCOINS());
-		Assert.Equal(paid ? credited.ToString() : "", Text(coins));
+		Assert.Equal(credited.ToString(), Text(coins));
 		Assert.Equal(paid ? 1 : 0, PlayerPrefs.GetInt("allpaids"));
 		if (paid)
 			Assert.Equal("1", OneSignal.Tags["PAIDS"]);
