@@ -71,6 +71,38 @@ public class GameManager : MonoBehaviour
 				slot = Random.Range(0, colorCount);
 			makePiece(b, pieceTypes[0], slot);
 		}
+		// The level's treasures, characters and collect targets, then the boosters chosen before it.
+		MironoLevelParserXML.LevelVo level = MironoLevelParserXML.currentLevelVo;
+		if (level != null)
+		{
+			lay(GetComponentInChildren<TreasurePiece>(), level.treasuresCount[0], boardHeight - 1);
+			lay(GetComponentInChildren<TreasurePieceSecond>(), level.treasuresCount[1], boardHeight - 2);
+			lay(GetComponentInChildren<Dallelix_charpiece>(), level.CharCount, 0);
+		}
+		for (int i = wc.TargetRef.Count; i < wc.TargetCount.Length; i++)
+		{
+			GamePiece t = new GamePiece(board[0, 0], pieceTypes[0], i);
+			t.spawn();
+			t.thisPiece.SetActive(false);
+			wc.TargetRef.Add(t.thisPiece);
+		}
+		WinningConditions.isGetTypesGame_Count = wc.TargetRef.Count;
+		int[] chosen = { StoreManager.isBooster1_selected, StoreManager.isBooster2_selected, StoreManager.isBooster3_selected };
+		PieceDefinition[] boosted = { SpecialFive.mee, VerticalPiece.mee, HorizontalPiece.mee };
+		for (int i = 0; i < 3; i++)
+			if (chosen[i] > 0 && boosted[i] && PlayerPrefs.GetInt("Booster" + (i + 1)) > 0)
+			{
+				PlayerPrefs.SetInt("Booster" + (i + 1), PlayerPrefs.GetInt("Booster" + (i + 1)) - 1);
+				lay(boosted[i], 1, (1 + i) % boardHeight);
+			}
+		StoreManager.isBooster1_selected = StoreManager.isBooster2_selected = StoreManager.isBooster3_selected = 0;
+	}
+
+	/// <summary>Turns count pieces of the row, spread over its columns, into pieces of pd.</summary>
+	void lay(PieceDefinition pd, int count, int row)
+	{
+		for (int i = 0; i < count && pd; i++)
+			board[(2 * i + 1) * boardWidth / (2 * count), row].piece.specialMe(pd);
 	}
 
 	bool makesLine(Board b, int slot)
@@ -273,7 +305,16 @@ public class GameManager : MonoBehaviour
 		{
 			foreach (Board b in board)
 				if (b.piece == null)
+				{
 					makePiece(b, pieceTypes[0], Random.Range(0, colorCount));
+					// A treasure falls into the cells cleared right beneath it.
+					Board up = b;
+					do
+						up = iBoard(new int[] { up.arrayRef[0], up.arrayRef[1] + 1 });
+					while (up != null && up.piece == null);
+					if (up != null && up.piece.thisPiece.tag == "treasure")
+						swap(b, up);
+				}
 			if (clearMatches(null, null) == 0)
 				break;
 		}

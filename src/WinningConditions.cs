@@ -45,6 +45,14 @@ public class WinningConditions : MonoBehaviour
 		JMFUtils.wc = this;
 		isoutofMovesAndTime = false;
 		bar.barDisplay = 0;
+		// The level's goal, before the glasses (AllGlasses.Awake) ask for it.
+		MironoLevelParserXML.LevelVo level = MironoLevelParserXML.currentLevelVo;
+		if (level != null)
+		{
+			isGetTypesGame = level.collectTargets.Count > 0;
+			TargetCount = level.collectTargets.ToArray();
+			PreGameBoard.isTreasureGame = level.treasuresCount[0] + level.treasuresCount[1] > 0;
+		}
 	}
 
 	void Start()
@@ -82,16 +90,22 @@ public class WinningConditions : MonoBehaviour
 		foreach (int n in TargetCount)
 			if (isGetTypesGame && n > 0)
 				return false;
-		return score >= scoreToReach && !DallelixCharEscaped;
+		// A level with targets or treasures is won by them, the others by the score.
+		return (isGetTypesGame || PreGameBoard.isTreasureGame || score >= scoreToReach) && treasureList.Count + secondTreasureList.Count == 0 && !DallelixCharEscaped;
 	}
 
-	/// <summary>Scores a cleared piece, counts it for its target and moves the score bar.</summary>
+	/// <summary>Scores a cleared piece, counts it for its target or as a treasure collected and moves the score bar.</summary>
 	public void pieceCleared(GamePiece gp, int points)
 	{
 		score += points;
 		for (int i = 0; i < TargetRef.Count && i < TargetCount.Length; i++)
 			if (gp.thisPiece && TargetRef[i] && TargetRef[i].name == gp.thisPiece.name && TargetCount[i] > 0)
 				TargetCount[i]--;
+		// A treasure that leaves the board (from the bottom row, or hit by a power) is collected.
+		if (treasureList.Remove(gp))
+			treasuresCollected++;
+		if (secondTreasureList.Remove(gp))
+			secondtreasuresCollected++;
 		bar.barDisplay = scoreToReach > 0 ? Mathf.Min(100f, 35f * score / scoreToReach) : 100f;
 		int s = bar.barDisplay >= 60f ? 3 : bar.barDisplay > 35f ? 2 : score >= scoreToReach ? 1 : 0;
 		for (; stars < s && bar.obj; stars++)
@@ -111,7 +125,7 @@ public class WinningConditions : MonoBehaviour
 		if (isGameOver || isoutofMovesAndTime || ending)
 			return;
 		bool met = goalsMet();
-		if ((isGetTypesGame && met) || !CanMakeMove())
+		if (((isGetTypesGame || PreGameBoard.isTreasureGame) && met) || !CanMakeMove())
 			StartCoroutine(gameOver(!met, 0.5f));
 	}
 
