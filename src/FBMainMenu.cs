@@ -6,7 +6,7 @@ using UnityEngine;
 /// <summary>
 /// The Facebook menu: log-in handling, invites, shares and profile pictures. Dialogs and shares
 /// open links with Application.OpenURL. The log-in itself is the SDK's dialog; once FB reports
-/// logged in, the player is linked to Parse and a share asked for before log-in is done.
+/// logged in, the player's name is asked of the Graph API ("me"), the player is linked to Parse and a share asked for before log-in is done.
 /// </summary>
 public class FBMainMenu : MonoBehaviour
 {
@@ -48,6 +48,7 @@ public class FBMainMenu : MonoBehaviour
 		wasLoggedIn = true;
 		PlayerPrefs.SetInt("FBLoginForFirstTime", 1);
 		GameStateManager.UserTexture = GetProfilePic(AccessToken.CurrentAccessToken.UserId);
+		FB.API("/me?fields=name", HttpMethod.GET, OnNameRead);
 		if (FBPlayerName == string.Empty)
 			FBPlayerName = GameStateManager.Username;
 		if (InitializeParseUser.mee)
@@ -57,6 +58,13 @@ public class FBMainMenu : MonoBehaviour
 			IsShareOnLoggedIn = false;
 			ShareLevelComplete();
 		}
+	}
+
+	void OnNameRead(IGraphResult result)
+	{
+		object name;
+		if (string.IsNullOrEmpty(result.Error) && result.ResultDictionary.TryGetValue("name", out name) && name.ToString() != string.Empty)
+			GameStateManager.Username = FBPlayerName = name.ToString();
 	}
 
 	public static void FindNameAndSetToParse(string fbId)

@@ -1,6 +1,7 @@
 // Stand-in for the Facebook SDK for Unity 7.x (Facebook.Unity): logged out (no access token) until the host or a
-// test calls FB.HostLogIn; nothing is sent.
+// test calls FB.HostLogIn; nothing is sent. The Graph call for "me" answers with the id and the name given at log-in.
 using System;
+using System.Collections.Generic;
 
 namespace Facebook.Unity
 {
@@ -11,15 +12,47 @@ namespace Facebook.Unity
 			get { return AccessToken.CurrentAccessToken != null; }
 		}
 
-		public static void HostLogIn(string userId)
+		static string userName;
+
+		public static void HostLogIn(string userId, string name = "")
 		{
 			AccessToken.CurrentAccessToken = new AccessToken { UserId = userId, TokenString = "token-" + userId, ExpirationTime = DateTime.Now.AddDays(60) };
+			userName = name;
+		}
+
+		public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback)
+		{
+			GraphResult result = new GraphResult();
+			if (!IsLoggedIn)
+				result.Error = "Not logged in";
+			else if (method != HttpMethod.GET || query.Split('?')[0].Trim('/') != "me")
+				result.Error = "Unsupported request: " + method + " " + query;
+			else
+				result.ResultDictionary = new Dictionary<string, object> { { "id", AccessToken.CurrentAccessToken.UserId }, { "name", userName } };
+			if (callback != null)
+				callback(result);
 		}
 
 		public static void HostLogOut()
 		{
 			AccessToken.CurrentAccessToken = null;
 		}
+	}
+
+	public enum HttpMethod { GET, POST, DELETE }
+
+	public delegate void FacebookDelegate<T>(T result);
+
+	public interface IGraphResult
+	{
+		string Error { get; }
+		IDictionary<string, object> ResultDictionary { get; }
+	}
+
+	class GraphResult : IGraphResult
+	{
+		public string Error { get; set; }
+		public IDictionary<string, object> ResultDictionary { get; set; }
 	}
 
 	public class AccessToken

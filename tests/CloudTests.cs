@@ -137,13 +137,14 @@ public class CloudUserTests : CloudTest
 		Assert.Equal(user, me.Get<string>("myname"));
 		Assert.Equal("device-" + id, me.Get<string>("pnid"));
 
-		FB.HostLogIn(fb);
+		FB.HostLogIn(fb, "Ann Lee");
 		EngineHost.Run(1.5f);
 		Assert.Equal(unlocked, PlayerPrefs.GetInt(StoreManager.levelsUnlockedStr));
 		Assert.Equal(stars, PlayerPrefs.GetString(StoreManager.levelstarsStr));
 		ParseUser saved = Server("FBUserID", fb);
 		Assert.Equal(unlocked, saved.Get<int>(StoreManager.levelsUnlockedStr));
 		Assert.Equal(stars, saved.Get<string>(StoreManager.levelstarsStr));
+		Assert.Equal("Ann Lee", saved.Get<string>("myname"));
 		Assert.Empty(EngineHost.Errors);
 	}
 
