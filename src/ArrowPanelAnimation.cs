@@ -23,7 +23,7 @@ public class ArrowPanelAnimation : MonoBehaviour
 				offset *= -1;
 			}
 			// Front panels scroll along V only, keeping U; backward reverses the direction.
-			GetComponent<Renderer>().materials[indexValue].mainTextureOffset = new Vector2(GetComponent<Renderer>().material.mainTextureOffset.x, offset);
+			GetComponent<Renderer>().materials[indexValue].mainTextureOffset = new Vector2(GetComponent<Renderer>().materials[indexValue].mainTextureOffset.x, offset);
 			if (offset >= 10f || offset <= (-10f))
 			{
 				offset = 0;
@@ -35,7 +35,7 @@ public class ArrowPanelAnimation : MonoBehaviour
 				offset *= -1;
 			}
 			// Other panels scroll along U only, keeping V; ToLeft reverses the direction.
-			GetComponent<Renderer>().materials[indexValue].mainTextureOffset = new Vector2(offset, GetComponent<Renderer>().material.mainTextureOffset.y);
+			GetComponent<Renderer>().materials[indexValue].mainTextureOffset = new Vector2(offset, GetComponent<Renderer>().materials[indexValue].mainTextureOffset.y);
 			if (offset >= 10f || offset <= (-10f))
 			{
 				offset = 0;

@@ -34,7 +34,7 @@ public class CharacterState : MonoBehaviour
 
 		void Update() {
 			if(!charIsIdle) {
-				gameObject.transform.eulerAngles = (Vector3.Lerp(transform.eulerAngles, posAngle, Time.deltaTime * 5));
+				gameObject.transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(posAngle), Time.deltaTime * 5);
 				transform.Translate(Vector3.forward * Time.deltaTime * 5);
 			}
 		}

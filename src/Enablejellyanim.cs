@@ -37,9 +37,7 @@ public class Enablejellyanim : MonoBehaviour
 		
 		Allobjs[2].SetActive(true);
 		iTween.ScaleFrom(Allobjs[2].gameObject,iTween.Hash("scale",Vector3.zero,"time",0.5,"delay",0.9,"easetype","easeoutback"));
-		// This punch waits only 0.14 s while the scale-from above waits 0.9 s, so it starts before
-		// that object has grown in.
-		iTween.PunchScale(Allobjs[2],iTween.Hash("x",0.5,"y",-0.5,"time",0.5,"delay",0.14,"islocal",true,"easetype","easeoutback"));
+		iTween.PunchScale(Allobjs[2],iTween.Hash("x",0.5,"y",-0.5,"time",0.5,"delay",1.4,"islocal",true,"easetype","easeoutback"));
 		
 		Allobjs[3].SetActive(true);
 		iTween.ScaleFrom(Allobjs[3].gameObject,iTween.Hash("scale",Vector3.zero,"time",0.5,"delay",1.25,"easetype","easeoutback"));

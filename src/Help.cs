@@ -403,8 +403,10 @@ public class Help : MonoBehaviour
 	// For FIVE power merge pieces allignment
 	void rowColAllignment()
 	{
+		piecesPositions.Clear();
 		if (isFivePowerMerge)
 		{
+			occupiedPieces.Clear();
 			for (int i = 0; i < 4; i++)
 				occupiedPieces.Add(new List<int>());
 		}

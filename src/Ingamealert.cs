@@ -108,6 +108,8 @@ public class Ingamealert : MonoBehaviour
 		if (thisobj) {
 			Alerttobdisplay = Alertmsg;
             TitleToShow = title;
+			// Hidden first, so a visible toast runs OnEnable again with the new text.
+			thisobj.SetActive (false);
 			thisobj.SetActive (true);
 		}
 	}
@@ -118,6 +120,7 @@ public class Ingamealert : MonoBehaviour
 	public void ShowToast(string message) {
         if (thisobj) {
             Alerttobdisplay = message;
+            thisobj.SetActive(false);
             thisobj.SetActive(true);
         }
     }

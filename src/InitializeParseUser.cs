@@ -29,19 +29,26 @@ public class InitializeParseUser : MonoBehaviour
 			uID = (Analytics.gua.clientID);
 			string sub = ("T"+uID).Substring(0,15);
 			PlayerPrefs.SetString("userID",sub);
+			PlayerPrefs.SetString("userPass",System.Guid.NewGuid().ToString("N"));
 		}
 		userId = PlayerPrefs.GetString("userID");
+		// The password is a random secret kept on the device; players who signed up before it was kept log in as before.
+		string userPass = PlayerPrefs.GetString("userPass",userId);
 		Debug.Log("Renlatia Parse userId="+userId);
 		user = new ParseUser() {
 			Username = userId,
-			Password = userId
+			Password = userPass
 		};
 
 		int rnds = UnityEngine.Random.Range(0,100)+UnityEngine.Random.Range(0,100)+UnityEngine.Random.Range(0,100);
 		user.SignUpAsync().ContinueWith(t =>
         {
-			ParseUser.LogInAsync(userId, userId).ContinueWith(tt => {
-				
+			ParseUser.LogInAsync(userId, userPass).ContinueWith(tt => {
+				if(tt.IsFaulted)
+				{
+					Debug.Log("Parse login failed: "+tt.Exception);
+					return;
+				}
 				if(!ParseUser.CurrentUser.ContainsKey("myname"))
 					ParseUser.CurrentUser["myname"] = userId;
 
@@ -93,7 +100,8 @@ public class InitializeParseUser : MonoBehaviour
 		Debug.Log("setmyfbname = "+FBMainMenu.FBPlayerName);
 		if(ParseUser.CurrentUser != null && FBMainMenu.FBPlayerName != string.Empty)
 			ParseUser.CurrentUser["myname"] = FBMainMenu.FBPlayerName;
-		ParseUser.CurrentUser.SaveAsync();
+		if(ParseUser.CurrentUser != null)
+			ParseUser.CurrentUser.SaveAsync();
 	}
 
 	public void SetStarsFromParse()

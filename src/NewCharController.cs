@@ -35,6 +35,8 @@ public class NewCharController : MonoBehaviour
 	{
 		if(Application.loadedLevelName == "LevelSelection")
 		{
+			// Plays now in place of the call Awake put off, so the entry plays once.
+			CancelInvoke("PlayAnim");
 			PlayAnim();
 
 		}

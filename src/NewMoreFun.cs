@@ -15,11 +15,11 @@ public class NewMoreFun : PageAnimationBase {
 	void Awake()
 	{
 		mee = this;
+		// Initialzepage runs while active, so it finds the jelly buttons.
+		Initialzepage ();
 		// Hidden in Awake so the page first opens through OpenMgPage, which lets OnEnable start
 		// the open animation.
 		gameObject.SetActive (false);
-		
-		Initialzepage ();
 
 	}
 

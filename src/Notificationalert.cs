@@ -38,6 +38,8 @@ public class Notificationalert : PageAnimationBase
 
 		if (thisobj) {
 			Alerttobdisplay = Alertmsg;
+			// Hidden first, so a visible alert runs OnEnable again with the new text.
+			thisobj.SetActive (false);
 			thisobj.SetActive (true);
 		}
 	}

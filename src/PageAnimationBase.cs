@@ -225,7 +225,8 @@ public class PageAnimationBase : MonoBehaviour {
 	}
 	public void UpdatePageStatus ()
 	{
-		// Adds a handler on every Open and none is removed, so handlers build up.
+		// One handler per page: the one added by an earlier Open is removed first.
+		BackNavController.backfunctionEvent -= new BackNavController.backFunction ( checkBack );
 		BackNavController.backfunctionEvent += new BackNavController.backFunction ( checkBack );
 		// Matches by substring, so a page whose name is contained in an earlier page's name is not
 		// appended again.
@@ -287,6 +288,11 @@ public class PageAnimationBase : MonoBehaviour {
 	{
 		if ( gameObject.activeSelf == false )
 			return;
+	}
+
+	void OnDestroy ()
+	{
+		BackNavController.backfunctionEvent -= new BackNavController.backFunction ( checkBack );
 	}
 	
 	/// <summary>

@@ -9,16 +9,17 @@ public class PerabolicPath
 		{
 		case MovePath.Linear:
 			
-			iTween.MoveTo(obj , iTween.Hash("position" , TargetPosition , "time" , TimeToTravel));
+			iTween.MoveTo(obj , iTween.Hash("position" , TargetPosition , "time" , TimeToTravel , "delay" , delay));
 			
 			break;
 
 		case MovePath.Perabolic:
 			TimeToTravel += Vector3.Distance(obj.transform.position , TargetPosition) * 0.03f;
-			iTween.ScaleTo(obj , iTween.Hash("delay" , TimeToTravel - 0.3f ,"x" , 1 ,"y" , 1 ,"time" , 0.3f ));
+			iTween.ScaleTo(obj , iTween.Hash("delay" , delay + TimeToTravel - 0.3f ,"x" , 1 ,"y" , 1 ,"time" , 0.3f ));
 			iTween.MoveTo(obj , iTween.Hash(
 			                                "path" , Path(obj.transform.position , TargetPosition, Random.Range(0, 2)),
 			                                "time" , TimeToTravel ,
+			                                "delay" , delay ,
 			                                "easetype" , iTween.EaseType.linear ,
 			                                "movetopath" , false ,
 			                                "oncompletetarget" , JMFUtils.gm.gameObject ,
@@ -85,7 +86,7 @@ public class PerabolicPath
 
 		hump.y = initialPos.y + distance*3/4;
 		hump.z = Mathf.Min(initialPos.z, targetPos.z );
-
+		pathPoints.Add(hump);
 		
 		pathPoints.Add(targetPos);
 		return (pathPoints.ToArray());

@@ -164,7 +164,7 @@ public class PopUpNavigator : MonoBehaviour {
     /// </summary>
     public void ShowPrevPopup()
     {
-        if (prevPop2 != null && prevPop2 != prevPop1)
+        if (!string.IsNullOrEmpty(prevPop2) && prevPop2 != prevPop1)
         {
 			print("quarebex:=" + prevPop1 + ":=prev popup shp:="+prevPop2);
             HideAllPages();
@@ -540,6 +540,7 @@ public class PopUpNavigator : MonoBehaviour {
 
     public void HidePurchases()
     {
+        CancelInvoke("StopGame");
         GameManager.gamePaused = false;
         blackbg.gameObject.SetActive(false);
         isShowingPurchasePage = false;

@@ -51,6 +51,8 @@ public class PreGameBoard : MonoBehaviour {
 
         // The first matching goal wins. A level with both collect targets and jelly shows only the
         // collect goal.
+        if (MironoLevelParserXML.currentLevelVo == null)
+            return;
         if (MironoLevelParserXML.currentLevelVo != null && MironoLevelParserXML.currentLevelVo.collectTargets.Count > 0)
         {
             Showtargetnow(0);

@@ -27,7 +27,7 @@ public class RopeJarAnimScript : MonoBehaviour {
 		else if(!isScale){
 			// With ismoveto set, it rotates on moveaxis back and forth between movefrom and
 			// moveto, taking movetime seconds per leg.
-			iTween.RotateTo (this.transform.gameObject,iTween.Hash(""+moveaxis+"",movefrom, "time", movetime,"easeType","easeInOutQuad","OnComplete","onComp3","islocal",true));
+			iTween.RotateTo (this.transform.gameObject,iTween.Hash(""+moveaxis+"",movefrom, "time", movetime,"easeType","easeInOutQuad","OnComplete","onComp4","islocal",true));
 		}
 		else if(isScale)
 			OnScale ();

@@ -250,7 +250,7 @@ public class SettingPageAnim : PageAnimationBase {
 				HideMgPage();
 				
 			}
-			if(HelpCam.activeSelf)
+			if(HelpCam && HelpCam.activeSelf)
 			{
 				HideHelp();
 				

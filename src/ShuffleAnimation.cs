@@ -54,6 +54,7 @@ public class ShuffleAnimation : MonoBehaviour
     {
         // Cleared so the getter searches again rather than returning a destroyed object.
         _instance = null;
+        GameConfigs2015.CheckSkipLevelEvent -= CheckSkipLevelButton;
     }
 
     /// <summary>

@@ -182,7 +182,7 @@ public class SliderControlHorizontal : MonoBehaviour
 		int beatCount = 0;
 		beatedPersonName_array  = new string[]{"--", "--", "--"};
 		beatedScore_array  = new string[]{"--", "--", "--"};
-		beatedPic_array = dummyTexture;
+		beatedPic_array = (Texture[])dummyTexture.Clone();
 		Debug.Log ( CurrentPlayerLevelScore + " curent and best scores" + CurrentPlayerLevelBestScore );
 		foreach(Parse.ParseUser user1 in usersList)
 		{

@@ -47,7 +47,7 @@ public class Spinit : MonoBehaviour
 		betIncrement = 5;
 		PlayerPrefs.GetInt ("SpinCount", spincount);
 		speed = 0.005f+ UnityEngine.Random.Range (4f, 8f);
-		SpinWheel.transform.rotation = new Quaternion(0,0,0,0);
+		SpinWheel.transform.rotation = Quaternion.identity;
 		if ((PlayerPrefs.GetInt ("SpinCount", spincount) <= 0))
 		{
 			BetAmount.GetComponent<TextMesh> ().text = "Free";
@@ -190,9 +190,9 @@ public class Spinit : MonoBehaviour
 				betAmount = minbetamt;
 			}
 			multimoney = Calc.obj.getvalues ();
-			// The cast truncates: a bet of 5 times 1.5 adds 7 coins while 7.5 is shown.
+			// The cast truncates and the whole coins added are shown: a bet of 5 times 1.5 adds 7.
 			totalmoney += (int)(betAmount * multimoney);
-			GetCoins.GetComponent<TextMesh>().text=" "+(betAmount*multimoney).ToString();
+			GetCoins.GetComponent<TextMesh>().text=" "+((int)(betAmount*multimoney)).ToString();
 			if (betAmount * multimoney == 0f)
 			{
 				GetCoins.GetComponent<TextMesh>().text="000";

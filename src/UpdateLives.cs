@@ -100,7 +100,7 @@ public class UpdateLives : MonoBehaviour {
 					SetLivesTextMeshes[i].text =languageSetup.langObj.getNsetText("full");
 				}
 				else if (StoreManager.NoOfLives > CountTimer.MAX_NO_OF_LIVES-1) {
-					SetLivesTextMeshes[i].text = StoreManager.NoOfLives.ToString ();
+					SetLivesTextMeshes[i].text = languageSetup.langObj.getNsetText("full");
 				}
 				else {
 					SetLivesTextMeshes[i].text = StoreManager.NoOfLives.ToString ();

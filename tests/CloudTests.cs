@@ -134,6 +134,7 @@ public class CloudUserTests : CloudTest
 		string user = PlayerPrefs.GetString("userID");
 		Assert.Equal(("T" + Analytics.gua.clientID).Substring(0, 15), user);
 		ParseUser me = Server("username", user);
+		Assert.True(ParseUser.LogInAsync(user, user).IsFaulted);
 		Assert.Equal(user, me.Get<string>("myname"));
 		Assert.Equal("device-" + id, me.Get<string>("pnid"));
 

@@ -141,6 +141,10 @@ public class MapCharacterTests : SceneTest
 		all.AddComponent<AllAnimController>().Chars = new[] { ch };
 		all.SetActive(true);
 		Assert.StartsWith("Anim", an.LastTrigger);
+		// The entry plays once: no second trigger comes on the next frame.
+		an.SetTrigger("Shown");
+		EngineHost.Step();
+		Assert.Equal("Shown", an.LastTrigger);
 		for (int i = 0; i < 3; i++)
 			ch.SendMessage("HideAnim");
 		Assert.Equal("Run", an.LastTrigger);

@@ -85,7 +85,7 @@ public class SpinWheelTests : SceneTest
 		m = Spin();
 		coins += (int)(5 * m) - 5;
 		Assert.Equal(coins, StoreManager.SHOWCOINS());
-		Assert.Equal(m == 0 ? "000" : " " + (5 * m), Text(spin.GetCoins));
+		Assert.Equal(m == 0 ? "000" : " " + (int)(5 * m), Text(spin.GetCoins));
 		Click("Spin_Close");
 		EngineHost.Run(1.5f);
 		Assert.True(!page.activeSelf && !black.activeSelf && piece.activeSelf);

@@ -108,6 +108,14 @@ namespace UnityEngine
 			return new Vector3(r.x, r.y, r.z);
 		}
 
+		// t is clamped to 0..1 and the turn takes the shorter way.
+		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
+		{
+			t = Mathf.Clamp(t, 0f, 1f);
+			float s = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w < 0f ? -t : t;
+			return new Quaternion(a.x * (1f - t) + b.x * s, a.y * (1f - t) + b.y * s, a.z * (1f - t) + b.z * s, a.w * (1f - t) + b.w * s).Normalized();
+		}
+
 		internal static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
 		internal Quaternion Normalized()
