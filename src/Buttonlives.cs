@@ -22,8 +22,7 @@ public class Buttonlives : MonoBehaviour {
 	
 	void OnMouseDown()
 	{
-		// While the subscribe popup is open, a press does nothing, though OnMouseUp still opens
-		// the lives page.
+		// While the subscribe popup is open, a press does nothing.
 		if(gameConfigs.IsSubscribePopupOpened)
 		{
 			return;
@@ -41,7 +40,9 @@ public class Buttonlives : MonoBehaviour {
 	}
 	void OnMouseUp()
 	{
-		// The 0.2 second delay also applies when OnMouseDown returned early.
+		// The lives page opens only where a press is taken, as on the other header buttons.
+		if(gameConfigs.IsSubscribePopupOpened || gameConfigs.ismoreGamesShowing || WinningConditions.Maxlevelplayed)
+			return;
 		Invoke("ShowLifepage",0.2f);
 	}
 	public void ShowLifepage()
