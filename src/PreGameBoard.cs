@@ -49,11 +49,11 @@ public class PreGameBoard : MonoBehaviour {
         Showimg.gameObject.SetActive(true);
         Debug.Log("isGetTypesGame:=" + MironoLevelParserXML.currentLevelVo);
 
-        // The first matching goal wins. A level with both collect targets and jelly shows only the
-        // collect goal.
         if (MironoLevelParserXML.currentLevelVo == null)
             return;
-        if (MironoLevelParserXML.currentLevelVo != null && MironoLevelParserXML.currentLevelVo.collectTargets.Count > 0)
+        // The first matching goal wins. A level with both collect targets and jelly shows only the
+        // collect goal.
+        if (MironoLevelParserXML.currentLevelVo.collectTargets.Count > 0)
         {
             Showtargetnow(0);
         }
