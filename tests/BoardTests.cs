@@ -1,4 +1,4 @@
-// Job 7: playing the board (drags, lines, refills, guards, the character piece, combos, shuffle, borders, flights).
+// Playing the board (drags, lines, refills, guards, the character piece, combos, shuffle, borders, flights).
 using System.Linq;
 using UnityEngine;
 using Xunit;

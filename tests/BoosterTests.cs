@@ -1,4 +1,4 @@
-// Jobs 5 and 6: boosters bought before a level on the target board, and the in-level booster strip.
+// Boosters bought before a level on the target board, and the in-level booster strip.
 using System.Linq;
 using System.Reflection;
 using UnityEngine;

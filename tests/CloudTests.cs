@@ -1,4 +1,4 @@
-// Jobs 14, 15 and 16: the cloud user, push notifications and friends.
+// The cloud user, push notifications and friends.
 using System;
 using System.Collections.Generic;
 using System.Linq;

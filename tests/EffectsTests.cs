@@ -1,4 +1,4 @@
-// Job 24: the scene effects, run by their own Start/OnEnable/Update under the engine stand-in.
+// The scene effects, run by their own Start/OnEnable/Update under the engine stand-in.
 using PathologicalGames;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Issue 19 (jobs 15 and 16): friends' scores of a won level, the reward push, the drag of the friends' strip.
+// Friends' scores of a won level, the reward push, the drag of the friends' strip.
 using System.Collections.Generic;
 using System.Linq;
 using Facebook.Unity;

@@ -1,4 +1,4 @@
-// Jobs 5, 7 and 21: the level's goal (targets, treasures, characters) and the boosters chosen before it reach the board.
+// The level's goal (targets, treasures, characters) and the boosters chosen before it reach the board.
 using System.Linq;
 using UnityEngine;
 using Xunit;

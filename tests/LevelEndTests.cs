@@ -1,4 +1,4 @@
-// Jobs 8 and 9: the end of a level (out of moves or time, level fail, skip, quit) and level complete.
+// The end of a level (out of moves or time, level fail, skip, quit) and level complete.
 using System.Collections.Generic;
 using Parse;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 19 and 20: liking a level; more games, feedback, promo code and update links.
+// Liking a level; more games, feedback, promo code and update links.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 1, 2 and 17: the lives refill timer, buying lives with coins, and a life for a rewarded video.
+// The lives refill timer, buying lives with coins, and a life for a rewarded video.
 using System;
 using UnityEngine;
 using UnityEngine.Advertisements;

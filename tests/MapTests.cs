@@ -1,4 +1,4 @@
-// Jobs 12, 18 and 25: the level map, loading screens and scrolling.
+// The level map, loading screens and scrolling.
 using Facebook.Unity;
 using UnityEngine;
 using Xunit;

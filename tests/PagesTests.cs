@@ -1,4 +1,4 @@
-// Jobs 10, 12, 18 and 22: settings after About, the map's target page after a level, the loading spinner, the coins label.
+// Settings after About, the map's target page after a level, the loading spinner, the coins label.
 using UnityEngine;
 using Xunit;
 

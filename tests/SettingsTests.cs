@@ -1,4 +1,4 @@
-// Jobs 10 and 11: the settings pages and sound switches, the back key, the exit page and the toasts.
+// The settings pages and sound switches, the back key, the exit page and the toasts.
 using System;
 using Parse;
 using UnityEngine;

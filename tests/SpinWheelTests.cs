@@ -1,4 +1,4 @@
-// Job 4: the daily spin wheel, from "SpinWheelBtn" and a click on Spinit to the paid coins.
+// The daily spin wheel, from "SpinWheelBtn" and a click on Spinit to the paid coins.
 using System;
 using System.Globalization;
 using System.IO;

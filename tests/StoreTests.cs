@@ -1,4 +1,4 @@
-// Jobs 3, 22 and 23: the coins store, in-app purchases, store events and the discount offer.
+// The coins store, in-app purchases, store events and the discount offer.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 13 and 21: the tutorial demos and messages, the level goal and the characters.
+// The tutorial demos and messages, the level goal and the characters.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
