@@ -56,7 +56,7 @@ public class Dailynew : MonoBehaviour
 			// invalid combination such as month 0.
 			currenttime = new DateTime(year, month, day, hour, min, sec, msec);
 			nexttime = currenttime.AddHours(maintime);
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 	}
 

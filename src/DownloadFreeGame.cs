@@ -24,14 +24,14 @@ public class DownloadFreeGame : MonoBehaviour
 			// imgIndex must still be within allMoregamesImgData, or the lookup throws.
 			if (GameConfigs2015.allMoreGameImages.ContainsKey(GameConfigs2015.allMoregamesImgData[imgIndex]))
 			{
-				if ((bool)base.transform.GetComponent<Renderer>())
+				if (transform.GetComponent<Renderer>())
 				{
-					base.transform.GetComponent<Renderer>().material.mainTexture = GameConfigs2015.allMoreGameImages[GameConfigs2015.allMoregamesImgData[imgIndex]];
+					transform.GetComponent<Renderer>().material.mainTexture = GameConfigs2015.allMoreGameImages[GameConfigs2015.allMoregamesImgData[imgIndex]];
 				}
 			}
-			else if (GameConfigs2015.allMoreGameImages.ContainsKey(GameConfigs2015.allMoregamesImgData[0]) && (bool)base.transform.GetComponent<Renderer>())
+			else if (GameConfigs2015.allMoreGameImages.ContainsKey(GameConfigs2015.allMoregamesImgData[0]) && transform.GetComponent<Renderer>())
 			{
-				base.transform.GetComponent<Renderer>().material.mainTexture = GameConfigs2015.allMoreGameImages[GameConfigs2015.allMoregamesImgData[0]];
+				transform.GetComponent<Renderer>().material.mainTexture = GameConfigs2015.allMoreGameImages[GameConfigs2015.allMoregamesImgData[0]];
 			}
 		}
 	}
@@ -48,9 +48,9 @@ public class DownloadFreeGame : MonoBehaviour
 	{
 		WWW forImage = new WWW(GameConfigs2015.DownLoadFreegameImg);
 		yield return forImage;
-		if (forImage != null && forImage.error == null && (bool)base.transform.GetComponent<Renderer>())
+		if (forImage != null && forImage.error == null && transform.GetComponent<Renderer>())
 		{
-			base.transform.GetComponent<Renderer>().material.mainTexture = forImage.texture;
+			transform.GetComponent<Renderer>().material.mainTexture = forImage.texture;
 		}
 	}
 

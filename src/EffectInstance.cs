@@ -42,12 +42,12 @@ public class EffectInstance : MonoBehaviour
 		{
 			// The index range is 0 to 3, so Effects needs at least four entries.
 			int posRand = Random.Range(0, 4);
-			RPlayer.obj.PlaySource4Clip(3, 1000uL);
+			RPlayer.obj.PlaySource4Clip(3, 1000);
 			// Each copy uses a random whole-number x from -10 to 9 and keeps the template's y and
 			// z.
 			Vector3 pos = new Vector3(Random.Range(-10, 10), posi[posRand].y, posi[posRand].z);
-			GameObject Go = Object.Instantiate(Effects[posRand], pos, Quaternion.identity) as GameObject;
-			Go.SetActive(true);
+			GameObject effect = Object.Instantiate(Effects[posRand], pos, Quaternion.identity) as GameObject;
+			effect.SetActive(true);
 			yield return new WaitForSeconds(effectsPlayCount);
 		}
 	}

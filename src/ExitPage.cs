@@ -45,7 +45,7 @@ public class ExitPage : MonoBehaviour
 	{
 		Obj = this;
 		// The object survives scene loads, so Obj stays valid in every scene.
-		Object.DontDestroyOnLoad(base.gameObject);
+		Object.DontDestroyOnLoad(gameObject);
 		hideAllChildrens();
 		FeedBackBtn.SetActive(false);
 		InvitHint.SetActive(false);
@@ -91,13 +91,13 @@ public class ExitPage : MonoBehaviour
 		ExitImg.SetActive(true);
 		// The black overlay is only cleared when TargetBoard exists and no level icon was clicked.
 		// When the overlay is active, it is cleared only if the Exit_Invite object is active.
-		if ((bool)TargetBoard.obj && !TargetBoard.LevelIconClicked)
+		if (TargetBoard.obj && !TargetBoard.LevelIconClicked)
 		{
 			if (!TargetBoard.obj.BlackImage.activeInHierarchy)
 			{
 				TargetBoard.obj.HideBlackImage();
 			}
-			else if ((bool)TargetBoard.obj && TargetBoard.obj.BlackImage.activeInHierarchy && (bool)GameObject.Find("Exit_Invite") && GameObject.Find("Exit_Invite").activeInHierarchy)
+			else if (TargetBoard.obj && TargetBoard.obj.BlackImage.activeInHierarchy && GameObject.Find("Exit_Invite") && GameObject.Find("Exit_Invite").activeInHierarchy)
 			{
 				TargetBoard.obj.HideBlackImage();
 			}
@@ -114,15 +114,15 @@ public class ExitPage : MonoBehaviour
 	{
 		Debug.Log("---- showNewExitU5-----");
 		// An open requests list is destroyed first, and nothing else happens on this press.
-		if ((bool)GameObject.Find("RequestsListPopup(Clone)"))
+		if (GameObject.Find("RequestsListPopup(Clone)"))
 		{
 			Debug.Log("---RequestListPopUpOpened");
 			Object.Destroy(GameObject.Find("RequestsListPopup(Clone)"));
 			return;
 		}
-		if ((bool)ScrollCamera)
+		if (ScrollCamera)
 		{
-			if ((bool)TargetBoard.obj && TargetBoard.obj.BlackImage.activeInHierarchy && (bool)GameObject.Find("Exit_Invite") && GameObject.Find("Exit_Invite").activeInHierarchy)
+			if (TargetBoard.obj && TargetBoard.obj.BlackImage.activeInHierarchy && GameObject.Find("Exit_Invite") && GameObject.Find("Exit_Invite").activeInHierarchy)
 			{
 				TargetBoard.obj.HideBlackImage();
 			}
@@ -136,7 +136,7 @@ public class ExitPage : MonoBehaviour
 				return;
 			}
 		}
-		if ((bool)PopupCamera)
+		if (PopupCamera)
 		{
 			Debug.Log("---- showNewExitU5 PopupCamera-----");
 			FBMainMenu.IsFBPopupOpened = false;
@@ -160,14 +160,14 @@ public class ExitPage : MonoBehaviour
 			}
 			else if (BoosterLockPopup.isShowing)
 			{
-				if ((bool)BoosterLockPopup.Obj)
+				if (BoosterLockPopup.Obj)
 				{
 					BoosterLockPopup.Obj.checkBackButton();
 				}
 			}
-			else if ((bool)PopUpNavigator.obj && PopUpNavigator.obj.OnExit)
+			else if (PopUpNavigator.obj && PopUpNavigator.obj.OnExit)
 			{
-				if ((bool)onMouseDownFun.obj)
+				if (onMouseDownFun.obj)
 				{
 					onMouseDownFun.obj.openIngameExitButtons(false);
 				}
@@ -179,11 +179,11 @@ public class ExitPage : MonoBehaviour
 			else
 			{
 				// A popup handled by PopUpNavigator takes priority over showing the quit board.
-				if ((bool)PopUpNavigator.obj && PopUpNavigator.obj.checkBackButton())
+				if (PopUpNavigator.obj && PopUpNavigator.obj.checkBackButton())
 				{
 					return;
 				}
-				RPlayer.obj.PlaySource5Clip(0, 1000uL);
+				RPlayer.obj.PlaySource5Clip(0, 1000);
 				QuitBoard.obj.gameObject.SetActive(true);
 				QuitBoard.obj.ShowQuitBoard();
 				GameManager.gamePaused = true;
@@ -202,7 +202,7 @@ public class ExitPage : MonoBehaviour
 			{
 				FeedBackBtn.SetActive(false);
 			}
-			if ((bool)PopUpNavigator.obj && PopUpNavigator.obj.checkBackButton())
+			if (PopUpNavigator.obj && PopUpNavigator.obj.checkBackButton())
 			{
 				Debug.Log(" PopUpNavigator isshowing");
 				return;
@@ -210,7 +210,7 @@ public class ExitPage : MonoBehaviour
 			if (NewMoreFun.isShowing)
 			{
 				Debug.Log(" NewMoreFun isshowing");
-				if ((bool)NewMoreFun.mee)
+				if (NewMoreFun.mee)
 				{
 					NewMoreFun.mee.checkBackButton();
 					Debug.Log(" NewMoreFun checkBackButton");
@@ -222,13 +222,13 @@ public class ExitPage : MonoBehaviour
 			if (TargetBoard.DIscountShowing)
 			{
 				Debug.Log(" DIscountShowing isshowing");
-				if ((bool)TargetBoard.obj)
+				if (TargetBoard.obj)
 				{
 					TargetBoard.obj.HideDiscount();
 					return;
 				}
 			}
-			if ((bool)TargetBoard.obj)
+			if (TargetBoard.obj)
 			{
 				Debug.Log(" TargetBoard isshowing");
 				if (TargetBoard.obj.checkBackButton())
@@ -239,7 +239,7 @@ public class ExitPage : MonoBehaviour
 			if (BoosterPanel.isShowing)
 			{
 				Debug.Log(" BoosterPanel checkBackButton");
-				if ((bool)BoosterPanel.obj)
+				if (BoosterPanel.obj)
 				{
 					BoosterPanel.obj.checkBackButton();
 					return;
@@ -248,7 +248,7 @@ public class ExitPage : MonoBehaviour
 			if (DailyChallenge.isShowing)
 			{
 				Debug.Log(" DailyChallenge isshowing");
-				if ((bool)DailyChallenge.obj)
+				if (DailyChallenge.obj)
 				{
 					DailyChallenge.obj.checkBackButton();
 					return;
@@ -257,7 +257,7 @@ public class ExitPage : MonoBehaviour
 			if (SettingPageAnim.isShowing)
 			{
 				Debug.Log(" SettingPageAnim isshowing");
-				if ((bool)SettingPageAnim.obj)
+				if (SettingPageAnim.obj)
 				{
 					SettingPageAnim.obj.CheckBackButton();
 					return;
@@ -266,7 +266,7 @@ public class ExitPage : MonoBehaviour
 			if (LoadThisLevel.isShowing)
 			{
 				Debug.Log(" LoadThisLevel isshowing");
-				if ((bool)onMouseDownFun.obj)
+				if (onMouseDownFun.obj)
 				{
 					onMouseDownFun.obj.targetClose();
 					return;
@@ -275,7 +275,7 @@ public class ExitPage : MonoBehaviour
 			if (GetMoreLifeAnim.isShowing)
 			{
 				Debug.Log(" GetMoreLifeAnim isshowing");
-				if ((bool)GetMoreLifeAnim.obj)
+				if (GetMoreLifeAnim.obj)
 				{
 					GetMoreLifeAnim.obj.checkBackButton();
 					return;
@@ -286,7 +286,7 @@ public class ExitPage : MonoBehaviour
 			{
 				Debug.Log("Menu is Loading From LevelSelction");
 				AsyncLevelLoadingAnim.LoadingAsyncLevel = Application.LoadLevelAsync("Menu");
-				if ((bool)gameConfigs.mee)
+				if (gameConfigs.mee)
 				{
 					gameConfigs.mee.showAsyncLoader();
 				}
@@ -303,7 +303,7 @@ public class ExitPage : MonoBehaviour
 		{
 			// If the menu's update popup is open, it is hidden and the exit camera is not turned
 			// on.
-			if ((bool)Menu.obj && Menu.obj.updatePopUpInMenu.activeSelf)
+			if (Menu.obj && Menu.obj.updatePopUpInMenu.activeSelf)
 			{
 				gameConfigs.mee.updatePopup.SetActive(false);
 			}

@@ -55,7 +55,7 @@ public class ExtraPack : MonoBehaviour
 			// "+" to prompt a purchase.
 			if (powerPacks[i] > 0)
 			{
-				specialPacks_txt[i].text = string.Concat(powerPacks[i], string.Empty);
+				specialPacks_txt[i].text = powerPacks[i].ToString();
 			}
 			else
 			{

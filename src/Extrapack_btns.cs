@@ -191,7 +191,7 @@ public class Extrapack_btns : MonoBehaviour
 	{
 		if (!WinningConditions.obj.isGameOver)
 		{
-			selectedPowerIs = base.name;
+			selectedPowerIs = name;
 			if (selectedPowerIs == StoreManager.LOLYPOP)
 			{
 				if (BoosterStrip.LolyPopEnabled)
@@ -390,7 +390,7 @@ public class Extrapack_btns : MonoBehaviour
 			}
 			// This inverted check ends the method when the color changer is not the selection or
 			// is disabled, so this booster never shows a lock popup.
-			if (!(selectedPowerIs == StoreManager.COLORCHANGER) || !BoosterStrip.ColorChangerEnabled)
+			if (selectedPowerIs != StoreManager.COLORCHANGER || !BoosterStrip.ColorChangerEnabled)
 			{
 				return;
 			}

@@ -24,7 +24,7 @@ public class IngameSettings : PageAnimationBase
 
 	void AfterAnim()
 	{
-		if((bool)TargetBoard.obj)
+		if(TargetBoard.obj)
 			TargetBoard.obj.HideBlackImage();
 
 		LController.isEnabled = true;

@@ -12,12 +12,12 @@ public class QuitBoard : PageAnimationBase
         obj = this;
         this.Initialzepage();
         // Starts inactive; OnEnable plays the open animation each time ShowQuitBoard activates it.
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 
     public void CancelLFInvoke()
     {
-        base.CancelInvoke("Shownow");
+        CancelInvoke("Shownow");
     }
 
     public void HideQuitBoard()
@@ -29,7 +29,7 @@ public class QuitBoard : PageAnimationBase
 
     private void OnDisable()
     {
-        Debug.Log(" disabling at " + base.gameObject.name);
+        Debug.Log(" disabling at " + gameObject.name);
     }
 
     private void OnEnable()
@@ -51,7 +51,7 @@ public class QuitBoard : PageAnimationBase
 
     public void ShowQuitBoard()
     {
-        base.gameObject.SetActive(true);
+        gameObject.SetActive(true);
         gameConfigs.ismoreGamesShowing = true;
         GameManager.gamePaused = true;
     }
@@ -60,7 +60,7 @@ public class QuitBoard : PageAnimationBase
     {
         // Shownow runs after 0.5 s unless CancelLFInvoke cancels it first. The string must match
         // the method name.
-        base.Invoke("Shownow", 0.5f);
+        Invoke("Shownow", 0.5f);
     }
 
     public override void backClose()

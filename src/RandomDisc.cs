@@ -15,7 +15,7 @@ public class RandomDisc : PageAnimationBase
     private void Awake()
     {
         this.Initialzepage();
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 
     private void OnEnable()

@@ -369,7 +369,7 @@ public class onMouseDownFun : MonoBehaviour {
 
 						Debug.Log ("UnityAdsss=" +result.ToString());
 						if(result.ToString() == "Finished"){
-							if (PlayerPrefs.GetInt ("GameLifes") < 5) {
+							if (PlayerPrefs.GetInt ("GameLifes") < CountTimer.MAX_NO_OF_LIVES) {
 								CountTimer.Instance.AddLives (1);
 							}
 							GetComponent<BoxCollider>().enabled = false ;
@@ -1082,7 +1082,7 @@ public class onMouseDownFun : MonoBehaviour {
 		
 		if(PopUpNavigator.isContinuedGame)
 		{
-			MonoBehaviour.print(" tom PUR_Close..");
+			print(" tom PUR_Close..");
 			PopUpNavigator.isContinuedGame = false;
 			BackNavController.BackNavigationCheck();
 		}
@@ -1105,7 +1105,7 @@ public class onMouseDownFun : MonoBehaviour {
 		
 		if(PopUpNavigator.isContinuedGame)
 		{
-			MonoBehaviour.print(" tom PUR_Close..");
+			print(" tom PUR_Close..");
 			PopUpNavigator.isContinuedGame = false;
 			
 		}

@@ -44,7 +44,7 @@ namespace PathologicalGames
 				despawned.Remove(inst);
 			else
 			{
-				inst = ((GameObject)Object.Instantiate(prefab.gameObject, pos, rot)).transform;
+				inst = Object.Instantiate(prefab.gameObject, pos, rot).transform;
 				prefabOf[inst] = prefab.gameObject;
 			}
 			inst.parent = transform;
