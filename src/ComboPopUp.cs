@@ -29,7 +29,6 @@ public class ComboPopUp : MonoBehaviour
 		if(num > 6)
 		{
 			skinIndex = UnityEngine.Random.Range(2,4);
-			int ram = skinIndex + 2;
 			comboObj = (GameObject)  Instantiate(skin[skinIndex],transform.position, Quaternion.identity);
 
 			skinIndex = 0;

@@ -3,13 +3,9 @@ using UnityEngine;
 [AddComponentMenu("JMF/Pieces/Dallelix_charpiece")]
 public class Dallelix_charpiece : PieceDefinition
 {
-        /// <summary>
-        /// Holds the target cell passed to the swap; it points at the same array as cc.
-        /// </summary>
-        int[] bb;
 		public static bool switchChar = false;
         public static bool ReadyForDie = false;
-		int[] cc=new int[2];
+		int[] targetCell=new int[2];
 	   
 		/// <summary>
 		/// Reset to true after every check, so clearing it only skips the next escape check.
@@ -107,15 +103,14 @@ public class Dallelix_charpiece : PieceDefinition
                 // 5.
                 ReadyForDie = false;
                    int[] current = board.arrayRef;
-                cc[0] = board.arrayRef[0];
-                cc[1] = board.arrayRef[1]+1;
-                bb = cc;
-                print(cc[0] + " , " + cc[1]);
+                targetCell[0] = board.arrayRef[0];
+                targetCell[1] = board.arrayRef[1]+1;
+                print(targetCell[0] + " , " + targetCell[1]);
                 
                 iTween.PunchScale(board.piece.thisPiece.gameObject, new Vector3(1, 2, 1), 2f);
 
 
-                board.piece.thisPiece.GetComponent<PieceTracker> ().ArjunSwap (current, bb);
+                board.piece.thisPiece.GetComponent<PieceTracker> ().ArjunSwap (current, targetCell);
 			
 			
 		    }

@@ -64,9 +64,9 @@ public class Help : MonoBehaviour
 	{
 		if (isInstantiated)
 		{
-			// Power-merge demos rebuild their row and swap two pieces. Other demos restore the
-			// positions recorded at creation, so the random choices made at creation stay the same
-			// on every replay.
+			// Power-merge demos rebuild their row and slide one piece onto the other. Other demos
+			// restore the positions recorded at creation, so the random choices made at creation
+			// stay the same on every replay.
 			if (!isPowerMerge)
 				setPositionsAndScales(isVerticalTransition, true);
 			else
@@ -232,7 +232,7 @@ public class Help : MonoBehaviour
 			tempPieces.Add(tempPiece);
 		}
 
-		int temp = 0;
+		int placedCount = 0;
 		do
 		{
 			int rowNo = Random.Range(0, 4);
@@ -240,12 +240,12 @@ public class Help : MonoBehaviour
 
 			if (!checkPossibleMatch(rowNo, colNo))
 			{
-				tempPieces[temp].transform.localPosition = new Vector3(colNo * HelpManager.Instance.Distance, rowNo * HelpManager.Instance.Distance, 1);
-				piecesTempPositions.Add(tempPieces[temp].transform.localPosition);
-				temp++;
+				tempPieces[placedCount].transform.localPosition = new Vector3(colNo * HelpManager.Instance.Distance, rowNo * HelpManager.Instance.Distance, 1);
+				piecesTempPositions.Add(tempPieces[placedCount].transform.localPosition);
+				placedCount++;
 				occupiedPieces[rowNo].Add(colNo);
 			}
-		} while (temp < pieceCount);
+		} while (placedCount < pieceCount);
 	}
 
 	// Helper method for checking if the piece is blocking any other match
@@ -344,15 +344,13 @@ public class Help : MonoBehaviour
 			lortAllignment(isVerticalMove);
 		if (isVerticalMove)
 		{
-			float rowVal = (col + randVal) * HelpManager.Instance.Distance;
 			float val = row * HelpManager.Instance.Distance;
-			// The offset piece moves only on y, down to the line's row.
+			// The offset piece moves only on y, to the line's row.
 			iTween.MoveTo(pieces[randVal], iTween.Hash("y", val, "time", 0.5f, "easetype", iTween.EaseType.linear, "islocal", true, "oncomplete", "tweenCompleted", "oncompletetarget", this.gameObject));
 		}
 		else
 		{
 			float columnVal = (col) * HelpManager.Instance.Distance;
-			float val = (row + randVal) * HelpManager.Instance.Distance;
 			// The offset piece moves only on x, back to column col.
 			iTween.MoveTo(pieces[randVal], iTween.Hash("x", columnVal, "time", 0.5f, "easetype", iTween.EaseType.linear, "islocal", true, "oncomplete", "tweenCompleted", "oncompletetarget", this.gameObject));
 		}
@@ -400,7 +398,7 @@ public class Help : MonoBehaviour
 		}
 	}
 
-	// For FIVE power merge pieces allignment
+	// For power merge pieces allignment
 	void rowColAllignment()
 	{
 		piecesPositions.Clear();
@@ -435,18 +433,18 @@ public class Help : MonoBehaviour
 			row = 3;
 			factor = -1;
 		}
-		int temp = 0;
+		int rowOffset = 0;
 		for (int i = 0; i < pieces.Count; i++)
 		{
-			temp = i * factor;
+			rowOffset = i * factor;
 			if (i < 2)
-				pieces[i].transform.localPosition = new Vector3(col * HelpManager.Instance.Distance, (row + (temp)) * HelpManager.Instance.Distance, 1);
+				pieces[i].transform.localPosition = new Vector3(col * HelpManager.Instance.Distance, (row + (rowOffset)) * HelpManager.Instance.Distance, 1);
 			else if (i == 2)
 			{
 				if (isVerticalMove)
-					pieces[i].transform.localPosition = new Vector3(col * HelpManager.Instance.Distance, (row + temp + factor) * HelpManager.Instance.Distance, 1);
+					pieces[i].transform.localPosition = new Vector3(col * HelpManager.Instance.Distance, (row + rowOffset + factor) * HelpManager.Instance.Distance, 1);
 				else
-					pieces[i].transform.localPosition = new Vector3((col - 1) * HelpManager.Instance.Distance, (row + temp) * HelpManager.Instance.Distance, 1);
+					pieces[i].transform.localPosition = new Vector3((col - 1) * HelpManager.Instance.Distance, (row + rowOffset) * HelpManager.Instance.Distance, 1);
 			}
 			else
 			{
@@ -489,14 +487,12 @@ public class Help : MonoBehaviour
 		}
 		if (isVerticalMove)
 		{
-			float rowVal = (col + randVal) * HelpManager.Instance.Distance;
 			float val = row * HelpManager.Instance.Distance;
 			iTween.MoveTo(pieces[randVal], iTween.Hash("y", val, "time", 0.5f, "easetype", iTween.EaseType.linear, "islocal", true, "oncomplete", "tweenCompleted", "oncompletetarget", this.gameObject));
 		}
 		else
 		{
 			float columnVal = (col) * HelpManager.Instance.Distance;
-			float val = (row + randVal) * HelpManager.Instance.Distance;
 			iTween.MoveTo(pieces[randVal], iTween.Hash("x", columnVal, "time", 0.5f, "easetype", iTween.EaseType.linear, "islocal", true, "oncomplete", "tweenCompleted", "oncompletetarget", this.gameObject));
 		}
 	}

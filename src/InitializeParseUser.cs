@@ -27,8 +27,7 @@ public class InitializeParseUser : MonoBehaviour
 		if(uID.Length == 0)
 		{
 			uID = (Analytics.gua.clientID);
-			string sub = ("T"+uID).Substring(0,15);
-			PlayerPrefs.SetString("userID",sub);
+			PlayerPrefs.SetString("userID",("T"+uID).Substring(0,15));
 			PlayerPrefs.SetString("userPass",System.Guid.NewGuid().ToString("N"));
 		}
 		userId = PlayerPrefs.GetString("userID");
@@ -191,9 +190,9 @@ public class InitializeParseUser : MonoBehaviour
 
 	}
 
-	public IEnumerator LinkFacebookUser(float f)
+	public IEnumerator LinkFacebookUser(float delay)
 	{
-		yield return new WaitForSeconds(f);
+		yield return new WaitForSeconds(delay);
 
 		if(Facebook.Unity.FB.IsLoggedIn)
 		{
@@ -349,7 +348,6 @@ public class InitializeParseUser : MonoBehaviour
 	}
 	static int getDateFromParse()
 	{
-		string str = ParseUser.CurrentUser.UpdatedAt.ToString().Split('/')[1];
-		return int.Parse (str);
+		return int.Parse (ParseUser.CurrentUser.UpdatedAt.ToString().Split('/')[1]);
 	}
 }

@@ -25,10 +25,10 @@ public class LevelSelection : MonoBehaviour
 
         // Ceiling division: 25 levels with 10 buttons per prefab gives 2.5, so 3 copies are made;
         // 20 levels give exactly 2.
-        float temp = ((float)totallevels) / ((float)totalobjectsinprefab);
-        print(temp);
+        float exactCopies = ((float)totallevels) / ((float)totalobjectsinprefab);
+        print(exactCopies);
         noofobjectstobecreated = totallevels / totalobjectsinprefab;
-        if (temp == noofobjectstobecreated)
+        if (exactCopies == noofobjectstobecreated)
         {
             noofobjectstobecreated = totallevels / totalobjectsinprefab;
         }
@@ -54,24 +54,20 @@ public class LevelSelection : MonoBehaviour
                 clone[i].gameObject.transform.parent = this.transform;
             }
 
-              foreach (Transform A in this.transform)
+              foreach (Transform piece in this.transform)
             {
                 
                 // A child named "lava" keeps its name and its buttons are not renumbered.
-                if (A.name != "lava")
+                if (piece.name != "lava")
                 {
                     clone[i].name = i.ToString();
 
-                    int firstbutpar, firstbut;
-                    firstbutpar = int.Parse(clone[i].name);
-                    firstbut = int.Parse(i.ToString());
-
-                    for (int InnerButCount = 0; InnerButCount < A.childCount; InnerButCount++)
+                    for (int InnerButCount = 0; InnerButCount < piece.childCount; InnerButCount++)
                     {
-                        Transform innerbut = A.GetChild(InnerButCount);
+                        Transform innerbut = piece.GetChild(InnerButCount);
                         // Buttons are numbered from 1 across copies: in copy 2 with 10 buttons per
                         // prefab, the third button becomes 23.
-                        innerbut.name = ((int.Parse(A.name.ToString()) * totalobjectsinprefab) + (InnerButCount + 1)).ToString();
+                        innerbut.name = ((int.Parse(piece.name) * totalobjectsinprefab) + (InnerButCount + 1)).ToString();
                     }
                 }
             }
@@ -103,9 +99,9 @@ public class LevelSelection : MonoBehaviour
         {
             if (Input.GetTouch(0).phase == TouchPhase.Moved)
             {
-                Vector2 A = Input.GetTouch(0).deltaPosition;
+                Vector2 delta = Input.GetTouch(0).deltaPosition;
                 // Drag distance in pixels is scaled by speed to move the map.
-                transform.Translate(0, (A.y) * speed, 0.0f);
+                transform.Translate(0, (delta.y) * speed, 0.0f);
             }
         }
     }

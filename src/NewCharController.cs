@@ -9,7 +9,7 @@ public class NewCharController : MonoBehaviour
 
 	public Animator animator;
 	int Rnd;
-	int Index;
+	int hideCount;
 
 	public static NewCharController obj;
 
@@ -78,14 +78,13 @@ public class NewCharController : MonoBehaviour
 		Rnd = Random.Range(1,7);
 		if(Rnd >= 7)
 			Rnd = 6;
-		string st = "Anim" + Rnd;
-		animator.SetTrigger(st);
+		animator.SetTrigger("Anim" + Rnd);
 	}
 
 
 	public void HideAnim()
 	{
-		Index ++;
+		hideCount ++;
 		if(AllAnimController.obj && RPlayer.obj)
 		{
 			if(AllAnimController.obj.rand == 0)
@@ -98,9 +97,9 @@ public class NewCharController : MonoBehaviour
 				RPlayer.obj.PlaySource3Clip(10,1000," no char sound");
 			
 			// The character runs off on the third hide and a new one is created 20 seconds later.
-			if(Index > 2)
+			if(hideCount > 2)
 			{
-				Index = 0;
+				hideCount = 0;
                 gameObject.transform.eulerAngles = new Vector3(0, -90, 0);
 				animator.SetTrigger("Run");
 				RPlayer.obj.PlaySource3Clip(14,1000," no char sound");
@@ -114,8 +113,7 @@ public class NewCharController : MonoBehaviour
 				Rnd = Random.Range(1,7);
 				if(Rnd >= 7)
 					Rnd = 6;
-				string st = "Anim" + Rnd;
-				animator.SetTrigger(st);
+				animator.SetTrigger("Anim" + Rnd);
 			}
 		}
 	}

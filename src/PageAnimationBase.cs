@@ -207,9 +207,6 @@ public class PageAnimationBase : MonoBehaviour {
 
 	public void Getalljellyreferences()
 	{
-		// Only the second call's result is kept; the result includes inactive children only if
-		// they were found this way.
-		Jellyanim=new JellyScaleLoop[transform.GetComponentsInChildren<JellyScaleLoop>().Length];
 		Jellyanim=transform.GetComponentsInChildren<JellyScaleLoop>();
 	}
 

@@ -38,16 +38,16 @@ public class PieceTracker : MonoBehaviour
         }
     }
 
-    public void ArjunSwap(int[] bb, int[] aa) //bb : The character
+    public void ArjunSwap(int[] charPos, int[] targetPos)
     {
-        // bb == aa compares array references, not coordinates. A swap happens only between
+        // charPos == targetPos compares array references, not coordinates. A swap happens only between
         // neighbouring boards.
-        if (bb == aa || !gm.iBoard(bb).allNeighbourBoards.Contains(gm.iBoard(aa)))
+        if (charPos == targetPos || !gm.iBoard(charPos).allNeighbourBoards.Contains(gm.iBoard(targetPos)))
             return;
 
         // Same flag the free-switch booster sets before its drag.
         ExtraPack.Switchfreely = true;
-        gm.draggedFromHere(bb, aa);
+        gm.draggedFromHere(charPos, targetPos);
         ArjunCharswitch = true;
         EnemyMove = true;
     }
@@ -184,7 +184,7 @@ public class PieceTracker : MonoBehaviour
             {
 
                 // On a blocker piece or a locked panel, the magic ball does nothing and keeps its
-                // stock. Only the blocker case still reaches the selection reset at 475.
+                // stock. Only the blocker case still reaches the selection reset at the end.
                 if (!(gm.board[arrayRef[0], arrayRef[1]].pd is BlockerPiece))
                 {
                     if (!(gm.board[arrayRef[0], arrayRef[1]].panel.pnd is LockedPanel))
@@ -546,9 +546,6 @@ public class PieceTracker : MonoBehaviour
         if (GameManager.gamePaused)
             return;
         Extrapack_btns.powerOnpanel = "None";
-        if (SETTINGUTILS.music)
-        {
-        }
         // The selection marker appears on press and is hidden again in OnMouseUp.
         gm.selecetedcandyobj.SetActive(true);
         gm.selecetedcandyobj.transform.position = transform.position;

@@ -228,9 +228,9 @@ public class PopUpNavigator : MonoBehaviour {
                 // and never lower it.
                 cArray[MironoLevelParserXML.currentLevel - 1] = '3';
                 sb = string.Empty;
-                for (int i1 = 0; i1 < cArray.Length; i1++)
+                for (int i = 0; i < cArray.Length; i++)
                 {
-                    sb += cArray[i1];
+                    sb += cArray[i];
                 }
                 PlayerPrefs.SetString(StoreManager.levelstarsStr, sb);
             }
@@ -261,7 +261,6 @@ public class PopUpNavigator : MonoBehaviour {
                 PlayerPrefs.SetString(StoreManager.levelstarsStr, sb);
             }
 
-            char[] a = PlayerPrefs.GetString(StoreManager.levelstarsStr).ToCharArray();              
         }
 
         // The won level's score is the player's; it is saved as "level<n>" when it beats the best read at TR_Play

@@ -49,8 +49,7 @@ public class bar : MonoBehaviour {
         // moves the circle to the newer star.
         YellowCircle.transform.position =Stars[index].transform.position;
         iTween.ScaleTo(YellowCircle, iTween.Hash("scale", Vector3.one * 3f, "time", 0.5f, "delay", 0, "islocal", true));
-        // Zero times three is still zero, so this shrinks the circle away after it has grown.
-        iTween.ScaleTo(YellowCircle, iTween.Hash("scale", Vector3.zero * 3f, "time", 0.5f, "delay", 0.5f, "islocal", true));
+        iTween.ScaleTo(YellowCircle, iTween.Hash("scale", Vector3.zero, "time", 0.5f, "delay", 0.5f, "islocal", true));
     }
     void OneStar()
     {
