@@ -64,8 +64,8 @@ public class AllGlasses : MonoBehaviour
 		
 		// Glasses already asked above are asked again here, so each pending activateObj call can
 		// run twice.
-		foreach (ActiveJuiceGlass comp1 in comp) {
-			comp1.CheckForActiveObjects ();
+		foreach (ActiveJuiceGlass glass in comp) {
+			glass.CheckForActiveObjects ();
 		}
 
 		if(WinningConditions.isGetTypesGame_Count == 1){
@@ -97,14 +97,14 @@ public class AllGlasses : MonoBehaviour
         StartCoroutine(IdlePosi(FromIndex, ToIndex));
     }
 
-    IEnumerator IdlePosi(int val, int ToIndex)
+    IEnumerator IdlePosi(int FromIndex, int ToIndex)
     {
         Debug.Log("wait for idle.....");
         yield return new WaitForSeconds(12);
-        iTween.Stop(allGlasses[val].gameObject);
-        allGlasses[val].transform.position = allGlasses[ToIndex].transform.position;
-        allGlasses[val].gameObject.GetComponentInChildren<CharacterState>().IdleChar();
-        allGlasses[val].gameObject.GetComponentInChildren<ActiveJuiceGlass>().ShowGlass();
+        iTween.Stop(allGlasses[FromIndex].gameObject);
+        allGlasses[FromIndex].transform.position = allGlasses[ToIndex].transform.position;
+        allGlasses[FromIndex].gameObject.GetComponentInChildren<CharacterState>().IdleChar();
+        allGlasses[FromIndex].gameObject.GetComponentInChildren<ActiveJuiceGlass>().ShowGlass();
 
     }
 }

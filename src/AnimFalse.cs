@@ -29,12 +29,12 @@ public class AnimFalse : MonoBehaviour {
 
 
 	            RPlayer.obj.PlaySource5Clip(5, 1000);
-		        GameObject obj = Instantiate(BoosterStrip.obj.lolipopanimeffect) as GameObject;
-				obj.SetActive(true);
+		        GameObject effect = Instantiate(BoosterStrip.obj.lolipopanimeffect) as GameObject;
+				effect.SetActive(true);
 				// The spawned effect removes itself after four seconds whatever happens to this
 				// object.
-				Destroy (obj,4f);
-				obj.transform.position=BoosterStrip.obj.lolipopanim.transform.position;
+				Destroy (effect,4f);
+				effect.transform.position=BoosterStrip.obj.lolipopanim.transform.position;
 				Invoke ("activessfalse",0.2f);
 
 

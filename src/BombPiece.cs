@@ -31,12 +31,12 @@ public class BombPiece : PieceDefinition
 	/// <summary>Bomb with a line piece: clears three rows and three columns through each position.</summary>
 	public void PerformWithHorizVert(int[] arrayRef, int[] arrayRef2)
 	{
-		List<Board> l = new List<Board>();
+		List<Board> boards = new List<Board>();
 		foreach (int[] r in new int[][] { arrayRef, arrayRef2 })
 		{
-			l.AddRange(gm.rect(0, r[1] - 1, gm.boardWidth - 1, r[1] + 1));
-			l.AddRange(gm.rect(r[0] - 1, 0, r[0] + 1, gm.boardHeight - 1));
+			boards.AddRange(gm.rect(0, r[1] - 1, gm.boardWidth - 1, r[1] + 1));
+			boards.AddRange(gm.rect(r[0] - 1, 0, r[0] + 1, gm.boardHeight - 1));
 		}
-		gm.clearBoards(l);
+		gm.clearBoards(boards);
 	}
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class BoosterPannelCam : MonoBehaviour
 {
-		Transform[] tt;
+		Transform[] children;
 
 		public static BoosterPannelCam obj;
 
@@ -23,9 +23,9 @@ public class BoosterPannelCam : MonoBehaviour
 				// Puts the object and all its children on layer 10.
 				gameObject.layer = 10;
 				
-				tt = gameObject.transform.GetComponentsInChildren<Transform> ();
-				foreach (Transform ff in tt) {
-						ff.gameObject.layer = 10;
+				children = gameObject.transform.GetComponentsInChildren<Transform> ();
+				foreach (Transform child in children) {
+						child.gameObject.layer = 10;
 				}
 		}
 }

@@ -6,7 +6,7 @@ public class CountTimer : MonoBehaviour {
 	public delegate void UpdateTimerTexts(int totalSeconds);
 	public static event UpdateTimerTexts UpdateTimerTextsEvent;
 	
-	public delegate void UpdateLivesText(int i);
+	public delegate void UpdateLivesText(int lives);
 	public static event UpdateLivesText UpdateLivesTextEvent;
 	
 	public const int MAX_NO_OF_LIVES = 5;

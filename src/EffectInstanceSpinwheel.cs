@@ -38,8 +38,8 @@ public class EffectInstanceSpinwheel : MonoBehaviour
 			// Random.Range with ints excludes the upper bound, so only templates 0 to 2 are ever
 			// used.
 			int index = Random.Range(0, 3);
-			GameObject Go = Object.Instantiate(Effects[index], posi[index], Quaternion.identity) as GameObject;
-			Go.SetActive(true);
+			GameObject effect = Object.Instantiate(Effects[index], posi[index], Quaternion.identity) as GameObject;
+			effect.SetActive(true);
 			Num--;
 			yield return new WaitForSeconds(0.5f);
 		}

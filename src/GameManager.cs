@@ -81,10 +81,10 @@ public class GameManager : MonoBehaviour
 		}
 		for (int i = wc.TargetRef.Count; i < wc.TargetCount.Length; i++)
 		{
-			GamePiece t = new GamePiece(board[0, 0], pieceTypes[0], i);
-			t.spawn();
-			t.thisPiece.SetActive(false);
-			wc.TargetRef.Add(t.thisPiece);
+			GamePiece target = new GamePiece(board[0, 0], pieceTypes[0], i);
+			target.spawn();
+			target.thisPiece.SetActive(false);
+			wc.TargetRef.Add(target.thisPiece);
 		}
 		WinningConditions.isGetTypesGame_Count = wc.TargetRef.Count;
 		int[] chosen = { StoreManager.isBooster1_selected, StoreManager.isBooster2_selected, StoreManager.isBooster3_selected };
@@ -273,12 +273,12 @@ public class GameManager : MonoBehaviour
 	/// <summary>Destroys the pieces of these boards whatever they are, then the board settles.</summary>
 	public void clearBoards(List<Board> boards)
 	{
-		bool s = settling;
+		bool wasSettling = settling;
 		settling = true;
 		foreach (Board b in boards)
 			if (b != null && b.piece != null)
 				destroyBox(b, true, b.piece.pd.scorePerCube);
-		settling = s;
+		settling = wasSettling;
 		settle();
 	}
 

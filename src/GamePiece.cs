@@ -18,9 +18,9 @@ public class GamePiece
 	/// <summary>Creates the GameObject from the definition's skin for slotNum.</summary>
 	public void spawn()
 	{
-		GameObject[] s = pd.skin;
-		if (s != null && slotNum < s.Length && s[slotNum])
-			thisPiece = Object.Instantiate(s[slotNum]) as GameObject;
+		GameObject[] skins = pd.skin;
+		if (skins != null && slotNum < skins.Length && skins[slotNum])
+			thisPiece = Object.Instantiate(skins[slotNum]) as GameObject;
 		else
 			thisPiece = new GameObject("Piece" + slotNum);
 		thisPiece.transform.parent = master.gm.transform;

@@ -134,14 +134,14 @@ public class LS_Char_Controll : MonoBehaviour
     /// Fires the trigger named Anim plus "Tr" and sets the bool of the same name, so the animator
     /// needs both parameters. "Jump" is the exception: it sets the CakeHadle bool instead.
     /// </summary>
-    public void PlayAndStopAnim(string Anim = "", bool AnimState = true)
+    public void PlayAndStopAnim(string Anim = "", bool isOn = true)
     {
        
         animator.SetTrigger(Anim + "Tr");
         if (Anim != "Jump")
-            animator.SetBool(Anim, AnimState);
+            animator.SetBool(Anim, isOn);
         else
-            animator.SetBool("CakeHadle", AnimState);
+            animator.SetBool("CakeHadle", isOn);
     }
 
     /// <summary>
@@ -236,18 +236,18 @@ public class LS_Char_Controll : MonoBehaviour
     }
     public Vector3 GetCakePosition()
     {
-        GameObject cakemove = cakeImg.transform.FindChild("CherryPosi").gameObject;
-       return cakemove.transform.position;
+        GameObject cherry = cakeImg.transform.FindChild("CherryPosi").gameObject;
+       return cherry.transform.position;
     }
 
     public void ShowStraberry()
     {
         if (cakeImg.transform.FindChild("CherryPosi"))
         {
-            GameObject cakemove = cakeImg.transform.FindChild("CherryPosi").gameObject;
-            if (cakemove.GetComponent<SpriteRenderer>())
+            GameObject cherry = cakeImg.transform.FindChild("CherryPosi").gameObject;
+            if (cherry.GetComponent<SpriteRenderer>())
             {
-                cakemove.GetComponent<SpriteRenderer>().enabled = true;
+                cherry.GetComponent<SpriteRenderer>().enabled = true;
             }
         }
     }
@@ -255,10 +255,10 @@ public class LS_Char_Controll : MonoBehaviour
     {
         if (cakeImg.transform.FindChild("CherryPosi"))
         {
-            GameObject cakemove = cakeImg.transform.FindChild("CherryPosi").gameObject;
-            if (cakemove.GetComponent<SpriteRenderer>())
+            GameObject cherry = cakeImg.transform.FindChild("CherryPosi").gameObject;
+            if (cherry.GetComponent<SpriteRenderer>())
             {
-                cakemove.GetComponent<SpriteRenderer>().enabled = false;
+                cherry.GetComponent<SpriteRenderer>().enabled = false;
             }
         }
 

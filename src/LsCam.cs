@@ -44,11 +44,11 @@ public class LsCam : MonoBehaviour
             _userIds.Add(_frndsList[i].FBUserID);
             _levels.Add(_frndsList[i].CurrentLevel);
 
-            GameObject _go = Instantiate(CustomProfile) as GameObject;
-            _go.name = "CustomProfile";
+            GameObject profileIcon = Instantiate(CustomProfile) as GameObject;
+            profileIcon.name = "CustomProfile";
 
-            _go.GetComponent<FBFriendLevelSelection>().ProfilePic.material.mainTexture = FBMainMenu.Instance.GetProfilePic(_frndsList[i].FBUserID);
-            LController.obj.MoveIcon(_go, _frndsList[i].CurrentLevel);
+            profileIcon.GetComponent<FBFriendLevelSelection>().ProfilePic.material.mainTexture = FBMainMenu.Instance.GetProfilePic(_frndsList[i].FBUserID);
+            LController.obj.MoveIcon(profileIcon, _frndsList[i].CurrentLevel);
         }
 
        

@@ -16,25 +16,25 @@ public class ParticleWaitTest : MonoBehaviour
 	{
 		var particlesPool = PoolManager.Pools[particlesPoolName];
 		var prefab = particleSystemPrefab;
-		var prefabXform = particleSystemPrefab.transform.position;
+		var prefabPos = particleSystemPrefab.transform.position;
 		var prefabRot = particleSystemPrefab.transform.rotation;
 
 		while (true)
 		{
 			yield return new WaitForSeconds(spawnInterval);
 
-			var emitter = particlesPool.Spawn(prefab, prefabXform, prefabRot);
+			var emitter = particlesPool.Spawn(prefab, prefabPos, prefabRot);
 			// Polls every 3 seconds until the emitter and all its child systems have finished, so
 			// the next spawn waits for the whole effect.
 			while(emitter.IsAlive(withChildren:true))
 				yield return new WaitForSeconds(3f);
 
-			var inst = particlesPool.Spawn(prefab, prefabXform, prefabRot);
+			var inst = particlesPool.Spawn(prefab, prefabPos, prefabRot);
 			// Returns this instance to the pool after 2 seconds, whether or not it is still
 			// playing.
 			particlesPool.Despawn(inst.transform, 2f);
 			yield return new WaitForSeconds(2f);
-			particlesPool.Spawn(prefab, prefabXform, prefabRot);
+			particlesPool.Spawn(prefab, prefabPos, prefabRot);
 		}
 	}
 }

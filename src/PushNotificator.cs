@@ -168,9 +168,9 @@ public class PushNotificator : MonoBehaviour
             Debug.Log("Push Opened=additiondataw=" + additionalData + " isActive=" + isActive);
         }
     }
-    public static void setPushTag(string keyyy, string valuee)
+    public static void setPushTag(string key, string value)
     {
-        OneSignal.SendTag(keyyy, valuee);
+        OneSignal.SendTag(key, value);
     }
     public static void getPushTags()
     {

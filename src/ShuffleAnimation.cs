@@ -38,10 +38,10 @@ public class ShuffleAnimation : MonoBehaviour
     {
         // Reads the "On" attribute of the first skip node; any value other than 1, including text
         // that fails to parse, turns the skip button off.
-        string isSkip = gameConfigs.mee.xmlDoc.SelectNodes("gameconfigs/skip")[0].Attributes.GetNamedItem("On").Value;
-        int stat = 0;
-        int.TryParse(isSkip, out stat);
-        if (stat == 1)
+        string skipOnText = gameConfigs.mee.xmlDoc.SelectNodes("gameconfigs/skip")[0].Attributes.GetNamedItem("On").Value;
+        int skipOn = 0;
+        int.TryParse(skipOnText, out skipOn);
+        if (skipOn == 1)
         {
             BribeviaLogoAnim.isSkipLeelbtn = true;
         }

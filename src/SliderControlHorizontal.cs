@@ -186,7 +186,7 @@ public class SliderControlHorizontal : MonoBehaviour
 		Debug.Log ( CurrentPlayerLevelScore + " curent and best scores" + CurrentPlayerLevelBestScore );
 		foreach(Parse.ParseUser user1 in usersList)
 		{
-			int mmval = user1.Get<int>("level"+levelNumber);
+			int levelScore = user1.Get<int>("level"+levelNumber);
 			string m_uname = " ";
 			if(user1.ContainsKey("myname"))
 				m_uname = user1.Get<string>("myname");
@@ -210,13 +210,13 @@ public class SliderControlHorizontal : MonoBehaviour
 			}
 
 			if( CurrentPlayerLevelScore >= CurrentPlayerLevelBestScore && CurrentPlayerLevelBestScore > 0
-			   && mmval < CurrentPlayerLevelScore  && mmval > CurrentPlayerLevelBestScore 
+			   && levelScore < CurrentPlayerLevelScore  && levelScore > CurrentPlayerLevelBestScore 
 			    && beatedPersonName == string.Empty 
 			   && Facebook.Unity.AccessToken.CurrentAccessToken.UserId != m_fbId
 			)
 			{
 				beatedPersonName = m_uname;
-				beatedScore = mmval.ToString();
+				beatedScore = levelScore.ToString();
 				beatedPic = FBMainMenu.Instance.GetProfilePic( m_fbId );
 				
 				beatedPersonFbId = m_fbId;
@@ -231,14 +231,14 @@ public class SliderControlHorizontal : MonoBehaviour
 			if( CurrentPlayerLevelScore >= CurrentPlayerLevelBestScore
 			   && CurrentPlayerLevelBestScore > 0
 			   && LcAnim.IsFBscoreBeated 
-			   && mmval < CurrentPlayerLevelScore  
-			   && mmval > CurrentPlayerLevelBestScore 
+			   && levelScore < CurrentPlayerLevelScore  
+			   && levelScore > CurrentPlayerLevelBestScore 
 			   && Facebook.Unity.AccessToken.CurrentAccessToken.UserId != m_fbId 
 			   && beatCount <= 2 )
 			{
 				
 				beatedPersonName_array[beatCount] = m_uname;
-				beatedScore_array[beatCount] = mmval.ToString();
+				beatedScore_array[beatCount] = levelScore.ToString();
 				beatedPic_array[beatCount] = FBMainMenu.Instance.GetProfilePic( m_fbId );
 
 				beatCount++;
@@ -254,7 +254,7 @@ public class SliderControlHorizontal : MonoBehaviour
 			}
 			
 			itemArray[resultIndex].GetComponent<LevelTile>()._serial.text = (resultIndex + 1).ToString();
-			itemArray[resultIndex].GetComponent<LevelTile>()._score.text = string.Empty + mmval;
+			itemArray[resultIndex].GetComponent<LevelTile>()._score.text = string.Empty + levelScore;
 			
 			if(Facebook.Unity.FB.IsLoggedIn)
 			{
@@ -290,10 +290,10 @@ public class SliderControlHorizontal : MonoBehaviour
 
 	public void destroyObjects()
 	{
-		LevelTile[] retForTile = transform.GetComponentsInChildren<LevelTile>();
-		for (int i  = 0; i < retForTile.Length; i++)
+		LevelTile[] tiles = transform.GetComponentsInChildren<LevelTile>();
+		for (int i  = 0; i < tiles.Length; i++)
 		{
-			Destroy(retForTile[i].gameObject);
+			Destroy(tiles[i].gameObject);
 		}
 		itemsCreated = false;
 		itemArray = null;

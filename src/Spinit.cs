@@ -5,7 +5,7 @@ using System;
 
 
 /// <summary>
-/// rott is the wheel state: 0 speeding up, 1 slowing down, 2 idle and ready. A stored SpinCount of
+/// spinState is the wheel state: 0 speeding up, 1 slowing down, 2 idle and ready. A stored SpinCount of
 /// 0 means the next spin is free.
 /// </summary>
 public class Spinit : MonoBehaviour
@@ -14,7 +14,7 @@ public class Spinit : MonoBehaviour
 	private float speed;
 	private int spinAngle;
 	private int totalmoney;
-	private int rott;
+	private int spinState;
 	public GameObject SpinWheel;
 	public GameObject BetAmount;
 	public GameObject TotalMoney;
@@ -60,7 +60,7 @@ public class Spinit : MonoBehaviour
 
 		TotalMoney.GetComponent<TextMesh> ().text = totalmoney.ToString ();
 		GetNo.GetComponent<TextMesh> ().text = "?";
-		rott = 2;
+		spinState = 2;
 	}
 
 	void OnEnable()
@@ -81,7 +81,7 @@ public class Spinit : MonoBehaviour
 			transform.parent.gameObject.SendMessage ("NewAcheivement");
 		}
 
-		if (rott == 2)
+		if (spinState == 2)
 		{
 			// On the free spin betAmount is 0, so the check passes with any balance.
 			if (totalmoney >= betAmount)
@@ -90,7 +90,7 @@ public class Spinit : MonoBehaviour
 				StoreManager.SaveCoins (totalmoney);
 				raisemoney = false;
 				spincount++;
-				// Only zero versus nonzero is read, so capping at 10 keeps the saved value small.
+				// Reads compare it only with 0 and 1, so capping at 10 keeps the saved value small.
 				if (spincount >= 10)
 				{
 					spincount = 10;
@@ -98,7 +98,7 @@ public class Spinit : MonoBehaviour
 				PlayerPrefs.SetInt ("SpinCount", spincount);
 				BetAmount.GetComponent<TextMesh> ().text = betAmount.ToString ();
 				speed = 1f + UnityEngine.Random.Range (4f, 8f);
-				rott = 0;
+				spinState = 0;
 			} else
 			{
 				print ("no moneyy  go to store pageee");
@@ -109,19 +109,19 @@ public class Spinit : MonoBehaviour
 		GetCoins.GetComponent<TextMesh> ().text = " ??";
 	}
 
-	int getangle(int rr)
+	int getangle(int part)
 	{
 
 
 
-		// Integer steps of 360/8 = 45 degrees, so rr 3 gives 135.
-		angll = 360 / maxparts * rr;
+		// Integer steps of 360/8 = 45 degrees, so part 3 gives 135.
+		angll = 360 / maxparts * part;
 		return angll;
 	}
 
-	int getangle2(int tt)
+	int getangle2(int part)
 	{
-		angll = 360 / maxparts * (tt + 1);
+		angll = 360 / maxparts * (part + 1);
 		return angll;
 	}
 
@@ -162,7 +162,7 @@ public class Spinit : MonoBehaviour
 				BetAmount.GetComponent<TextMesh> ().text = betAmount.ToString ();
 			}
 		}
-		if (rott == 0)
+		if (spinState == 0)
 		{
 			SpinWheel.transform.Rotate (0, 0, -speed);
 			// Speed is in degrees per frame. Starting at 5 to 9, it reaches 14 after about 29 to
@@ -171,20 +171,20 @@ public class Spinit : MonoBehaviour
 			speed += 0.175f;
 			if (speed >= 14)
 			{
-				rott = 1;
+				spinState = 1;
 			}
 		}
-		if (rott == 1)
+		if (spinState == 1)
 		{
 			SpinWheel.transform.Rotate (0, 0, -speed);
 			speed -= 0.0552f;
 		}
-		// rott != 2 makes the payout happen only once per spin.
-		if (speed <= 0 && rott != 2)
+		// spinState != 2 makes the payout happen only once per spin.
+		if (speed <= 0 && spinState != 2)
 		{
 			print ("kkkkkkkkkkkkkkk");
 			speed = 0;
-			rott = 2;
+			spinState = 2;
 			if (spincount <= 1 && betAmount != 0)
 			{
 				betAmount = minbetamt;

@@ -82,10 +82,10 @@ public class UpdateLives : MonoBehaviour {
 		
 		int seconds = totalseconds % 60;
 		
-		string collectingFill = minutes.ToString ().PadLeft (2, '0') + " : " + seconds.ToString ().PadLeft (2, '0');
+		string timerText = minutes.ToString ().PadLeft (2, '0') + " : " + seconds.ToString ().PadLeft (2, '0');
 		// At full lives the localized "full" text replaces the countdown.
 		if (StoreManager.NoOfLives >= CountTimer.MAX_NO_OF_LIVES && languageSetup.langObj) {
-			collectingFill = languageSetup.langObj.getNsetText("full");
+			timerText = languageSetup.langObj.getNsetText("full");
 		}
 		else if (minutes == 0 && seconds == 0) {
 			return;
@@ -93,7 +93,7 @@ public class UpdateLives : MonoBehaviour {
 
 		if (!isGUIText) {
 			for(int i=0; i<setTextMeshes.Length; i++)
-				setTextMeshes[i].text = collectingFill;
+				setTextMeshes[i].text = timerText;
 			for(int i=0; i<SetLivesTextMeshes.Length; i++) {
 				// Given lives show as "full" on TextMesh labels.
 				if (PlayerPrefs.HasKey("GivenLives")) {
@@ -109,7 +109,7 @@ public class UpdateLives : MonoBehaviour {
 		}
 		else {
 			for(int i=0; i<setGUITexts.Length; i++)
-				setGUITexts[i].text = collectingFill;
+				setGUITexts[i].text = timerText;
 			for(int i=0; i<SetGUILivesTexts.Length; i++) {
 				if (StoreManager.NoOfLives > CountTimer.MAX_NO_OF_LIVES-1) {
 					SetGUILivesTexts[i].text = languageSetup.langObj.getNsetText("full");

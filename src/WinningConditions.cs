@@ -107,8 +107,8 @@ public class WinningConditions : MonoBehaviour
 		if (secondTreasureList.Remove(gp))
 			secondtreasuresCollected++;
 		bar.barDisplay = scoreToReach > 0 ? Mathf.Min(100f, 35f * score / scoreToReach) : 100f;
-		int s = bar.barDisplay >= 60f ? 3 : bar.barDisplay > 35f ? 2 : score >= scoreToReach ? 1 : 0;
-		for (; stars < s && bar.obj; stars++)
+		int earnedStars = bar.barDisplay >= 60f ? 3 : bar.barDisplay > 35f ? 2 : score >= scoreToReach ? 1 : 0;
+		for (; stars < earnedStars && bar.obj; stars++)
 		{
 			if (stars == 0)
 				bar.obj.ShowOneStar();

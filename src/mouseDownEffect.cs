@@ -36,10 +36,10 @@ public class mouseDownEffect : MonoBehaviour {
 	{
 		RPlayer.obj.PlaySource6Clip(2);
 		iTween.Stop(gameObject);
-		onCompleteTween ();
+		punchOnPress ();
 	}
 	
-	void onCompleteTween ( )
+	void punchOnPress ( )
 	{
 		// Snaps back to the rest scale first, so repeated punches do not make the button drift
 		// larger.
@@ -50,10 +50,10 @@ public class mouseDownEffect : MonoBehaviour {
 	void OnMouseUp()
 	{
 		iTween.Stop(gameObject);
-		onCompleteTween2();
+		punchOnRelease();
 	}
 	
-	void onCompleteTween2 ( )
+	void punchOnRelease ( )
 	{
 		gameObject.transform.localScale = defaultScale;
 		// Once the punch completes, the scale is restored and the jelly loop starts again.
