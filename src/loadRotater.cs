@@ -26,7 +26,7 @@ public class loadRotater : MonoBehaviour
 		{
 				loadingTxt.text = loadingTxt.text + ".";
 				// The text resets once it passes ten characters, giving "Loading." plus up to
-				// three extra dots.
+				// two extra dots.
 				if (loadingTxt.text.Length > 10)
 						loadingTxt.text = "Loading.";
 		}

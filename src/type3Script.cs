@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Pulses the icon and sends two sparks around a rectangle below this object, in opposite
+/// Pulses the icon and sends two sparks around a rectangle about this object, in opposite
 /// directions.
 /// </summary>
 public class type3Script : MonoBehaviour {

@@ -83,7 +83,7 @@ public class LivesTimerTests : LivesScene
 		if (periods < 0)
 			Assert.Equal("Full", Text(timerLabel));
 		else
-			Assert.InRange(CounterAgo(), ago - 900 * (expected - lives) - 1, ago - 900 * (expected - lives) + 2);
+			Assert.InRange(CounterAgo(), ago - CountTimer.TimeToGetLife * (expected - lives) - 1, ago - CountTimer.TimeToGetLife * (expected - lives) + 2);
 	}
 
 	[Fact]

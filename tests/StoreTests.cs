@@ -10,7 +10,7 @@ public abstract class StoreScene : SceneTest, IDisposable
 	protected TargetBoard tb;
 	readonly List<InAppPurchaseManager> managers = new List<InAppPurchaseManager>();
 
-	// Reset drops objects without OnDestroy; the billing events are static, so the managers leave here.
+	// The billing events are static: destroying the managers runs OnDestroy, which lets go of them.
 	void IDisposable.Dispose()
 	{
 		foreach (InAppPurchaseManager m in managers)
