@@ -40,8 +40,8 @@ public class PieceTracker : MonoBehaviour
 
     public void ArjunSwap(int[] charPos, int[] targetPos)
     {
-        // charPos == targetPos compares array references, not coordinates. A swap happens only between
-        // neighbouring boards.
+        // charPos == targetPos compares array references, not coordinates. A swap happens only
+        // between neighbouring boards.
         if (charPos == targetPos || !gm.iBoard(charPos).allNeighbourBoards.Contains(gm.iBoard(targetPos)))
             return;
 

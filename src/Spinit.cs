@@ -5,8 +5,8 @@ using System;
 
 
 /// <summary>
-/// spinState is the wheel state: 0 speeding up, 1 slowing down, 2 idle and ready. A stored SpinCount of
-/// 0 means the next spin is free.
+/// spinState is the wheel state: 0 speeding up, 1 slowing down, 2 idle and ready. A stored
+/// SpinCount of 0 means the next spin is free.
 /// </summary>
 public class Spinit : MonoBehaviour
 {
